@@ -3,6 +3,7 @@ namespace AlnoNex.Ari
 	using System;
 	using System.Reflection;
 	using System.Runtime.InteropServices;
+	using b;
 
 	using SEND_RECV = System.UInt32;
 	using CFELICA_POLL_STATUS = System.UInt32;
