@@ -181,7 +181,7 @@ namespace PrivateBoxManagementSystem
                 var locationId = int.Parse(locationDataList.CurrentRow.Cells[0].Value.ToString());
                 var boxesAddress = boxesAddressText.Text;
 
-                if (mappingService.searchMismatch(locationId, boxHeight, boxWidth).Rows.Count >= 1)
+                if (mappingService.searchMismatch(locationId, boxWidth, boxHeight).Rows.Count >= 1)
                 {
                     MessageBox.Show("変更前のボックスに割り当てられているデータが存在します。ご確認の上再度ご入力をお願いいたします。");
                     return;
@@ -224,7 +224,7 @@ namespace PrivateBoxManagementSystem
                 //選択した場所の情報をlocationIDに保存
                 var locationId = int.Parse(locationDataList.CurrentRow.Cells[0].Value.ToString());
 
-                if(mappingService.searchMapping(locationId).Rows.Count > 1)
+                if(mappingService.searchMapping(locationId).Rows.Count > 0)
                 {
                     MessageBox.Show("この場所には割り当てされたデータが存在します。ご確認の上再度ご入力をお願いいたします。");
                     return;

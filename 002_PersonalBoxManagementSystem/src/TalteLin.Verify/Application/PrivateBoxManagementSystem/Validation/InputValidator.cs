@@ -444,7 +444,7 @@ namespace PrivateBoxManagementSystem.Validation
                     addUserList.Add(inputData);
                 }
                 validate = validateUserData(i, addUserList.ToArray(), userListView);
-                if (userData.Select("employee_no = '" + userListView.Rows[i].Cells[4].Value.ToString().Replace("'", "") + "'").Length > 1)
+                if (userListView.Rows.Cast<DataGridViewRow>().Count(row => !row.IsNewRow && userListView.Rows[i].Cells[4].Value.ToString().Equals(row.Cells[4].Value?.ToString())) > 1)
                 {
                     userListView.Rows[i].Cells[4].Style.BackColor = System.Drawing.Color.FromArgb(255, 226, 243);
                     validate.Add("社員番号に重複があります。");
