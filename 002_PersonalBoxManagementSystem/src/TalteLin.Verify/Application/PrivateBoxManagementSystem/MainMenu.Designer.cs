@@ -100,6 +100,7 @@ namespace PrivateBoxManagementSystem
             // 
             // locationLabel
             // 
+            this.locationLabel.AutoSize = true;
             this.locationLabel.Location = new System.Drawing.Point(12, 50);
             this.locationLabel.Name = "locationLabel";
             this.locationLabel.Size = new System.Drawing.Size(60, 12);
@@ -117,6 +118,7 @@ namespace PrivateBoxManagementSystem
             // 
             // boxesAddressCaption
             // 
+            this.boxesAddressCaption.AutoSize = true;
             this.boxesAddressCaption.Location = new System.Drawing.Point(300, 50);
             this.boxesAddressCaption.Name = "boxesAddressCaption";
             this.boxesAddressCaption.Size = new System.Drawing.Size(110, 12);
@@ -125,6 +127,7 @@ namespace PrivateBoxManagementSystem
             // 
             // boxesAddressLabel
             // 
+            this.boxesAddressLabel.AutoSize = true;
             this.boxesAddressLabel.Location = new System.Drawing.Point(412, 50);
             this.boxesAddressLabel.Name = "boxesAddressLabel";
             this.boxesAddressLabel.Size = new System.Drawing.Size(40, 12);
@@ -133,6 +136,7 @@ namespace PrivateBoxManagementSystem
             // 
             // boxTypeHeightCaption
             // 
+            this.boxTypeHeightCaption.AutoSize = true;
             this.boxTypeHeightCaption.Location = new System.Drawing.Point(460, 50);
             this.boxTypeHeightCaption.Name = "boxTypeHeightCaption";
             this.boxTypeHeightCaption.Size = new System.Drawing.Size(110, 12);
@@ -141,6 +145,7 @@ namespace PrivateBoxManagementSystem
             // 
             // boxTypeHeight
             // 
+            this.boxTypeHeight.AutoSize = true;
             this.boxTypeHeight.Location = new System.Drawing.Point(572, 50);
             this.boxTypeHeight.Name = "boxTypeHeight";
             this.boxTypeHeight.Size = new System.Drawing.Size(30, 12);
@@ -149,6 +154,7 @@ namespace PrivateBoxManagementSystem
             // 
             // boxTypeWidthCaption
             // 
+            this.boxTypeWidthCaption.AutoSize = true;
             this.boxTypeWidthCaption.Location = new System.Drawing.Point(610, 50);
             this.boxTypeWidthCaption.Name = "boxTypeWidthCaption";
             this.boxTypeWidthCaption.Size = new System.Drawing.Size(110, 12);
@@ -157,6 +163,7 @@ namespace PrivateBoxManagementSystem
             // 
             // boxTypeWidth
             // 
+            this.boxTypeWidth.AutoSize = true;
             this.boxTypeWidth.Location = new System.Drawing.Point(722, 50);
             this.boxTypeWidth.Name = "boxTypeWidth";
             this.boxTypeWidth.Size = new System.Drawing.Size(30, 12);
@@ -363,6 +370,7 @@ namespace PrivateBoxManagementSystem
             // 
             // progressLabel
             // 
+            this.progressLabel.AutoSize = true;
             this.progressLabel.Location = new System.Drawing.Point(630, 588);
             this.progressLabel.Name = "progressLabel";
             this.progressLabel.Size = new System.Drawing.Size(358, 12);

@@ -84,6 +84,7 @@ namespace PrivateBoxManagementSystem
             // 
             // sortLabel
             // 
+            this.sortLabel.AutoSize = true;
             this.sortLabel.Location = new System.Drawing.Point(230, 18);
             this.sortLabel.Name = "sortLabel";
             this.sortLabel.Size = new System.Drawing.Size(500, 12);
