@@ -299,7 +299,7 @@ namespace PrivateBoxManagementSystem.Validation
             }
             for (int i = 0; i < 10; i += 1)
             {
-                if (!Regex.IsMatch(userList[2 + i], "^[0-9a-zA-Z]*$"))
+                if (!Regex.IsMatch(userList[2 + i], "^[0-9A-F]*$"))
                 {
                     System.Windows.Forms.MessageBox.Show(string.Format("IDm{0}が正しくありません。半角大文字のアルファベットと数値のみ入力が可能です。\nご確認の上再度お試しください。[{1}行目] {2}", i + 1, rowInExcel, userList[2 + i]));
                     return false;
@@ -487,7 +487,17 @@ namespace PrivateBoxManagementSystem.Validation
                 "大変申し訳ございません。本アプリはMicrosoftOfficeがインストールされている環境でのみご利用が可能となっております。\n" +
                 "大変お手数ですが、MicrosoftOfficeのインストール状況をご確認いただいた後に、再度実行をお願いいたします。";
 
-            if (Type.GetTypeFromProgID(Properties.Settings.Default.ExcelProgID) != null)
+            Type excelType;
+            try
+            {
+                excelType = Type.GetTypeFromProgID(Properties.Settings.Default.ExcelProgID);
+            }
+            catch (NotImplementedException)
+            {
+                // Mono は COM を扱えないため、Excel が無い環境として扱う
+                excelType = null;
+            }
+            if (excelType != null)
             {
                 return true;
             }
