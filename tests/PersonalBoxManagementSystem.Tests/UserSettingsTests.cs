@@ -33,12 +33,14 @@ namespace PrivateBoxManagementSystem.Tests
             return Find<DataGridView>(userSettings, "userListView");
         }
 
-        /// <summary>新規行に入力した行を追加する（チェック, ユーザーID, ボックス番号, 登録者名, 社員番号, IDm1～IDm10）</summary>
+        /// <summary>新規行に登録者名、社員番号、IDm1だけを入力した行を追加する（他のセルは未入力のまま）</summary>
         private static DataGridViewRow AddRow(UserSettings userSettings, string name, string employeeNo, string idm1)
         {
-            DataGridView grid = Grid(userSettings);
-            int row = grid.Rows.Add(false, "", "", name, employeeNo, idm1, "", "", "", "", "", "", "", "", "");
-            return grid.Rows[row];
+            DataGridViewRow row = Grid(userSettings).Rows[Grid(userSettings).Rows.Add()];
+            row.Cells[3].Value = name;
+            row.Cells[4].Value = employeeNo;
+            row.Cells[5].Value = idm1;
+            return row;
         }
 
         private static string[] EmployeeNumbers(UserSettings userSettings)

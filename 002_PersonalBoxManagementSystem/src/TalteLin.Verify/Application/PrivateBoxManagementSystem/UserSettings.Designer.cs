@@ -115,12 +115,10 @@ namespace PrivateBoxManagementSystem
             this.IDm8Column,
             this.IDm9Column,
             this.IDm10Column});
-            this.userListView.DefaultCellStyle.DataSourceNullValue = "";
             this.userListView.EnableHeadersVisualStyles = false;
             this.userListView.MultiSelect = false;
             this.userListView.RowHeadersWidth = 24;
             this.userListView.RowsDefaultCellStyle.BackColor = System.Drawing.Color.AliceBlue;
-            this.userListView.DefaultValuesNeeded += new System.Windows.Forms.DataGridViewRowEventHandler(this.userListViewDefaultValuesNeeded);
             this.userListView.Location = new System.Drawing.Point(12, 44);
             this.userListView.Name = "userListView";
             this.userListView.Size = new System.Drawing.Size(976, 460);

@@ -69,14 +69,13 @@ namespace PrivateBoxManagementSystem
         }
 
         /// <summary>
-        /// 新規行の初期値（空文字）を設定する
+        /// 入力の無いセル（新規行で入力しなかったセル）を空文字にする
         /// </summary>
-        private void userListViewDefaultValuesNeeded(object sender, DataGridViewRowEventArgs e)
+        private static void fillEmptyCells(DataGridViewRow row)
         {
-            e.Row.Cells[(int)Const.UserListViewIndex.CheckBox].Value = false;
-            for (int i = (int)Const.UserListViewIndex.UserId; i < (int)Const.UserListViewIndex.MaxCount; i++)
+            for (int i = (int)Const.UserListViewIndex.UserId; i < (int)Const.UserListViewIndex.MaxCount && !row.IsNewRow; i++)
             {
-                e.Row.Cells[i].Value = "";
+                row.Cells[i].Value = row.Cells[i].Value ?? "";
             }
         }
 
@@ -88,9 +87,9 @@ namespace PrivateBoxManagementSystem
             string[] userData = new string[13];
             for (int i = 0; i < 12; i++)
             {
-                userData[i] = (row.Cells[(int)Const.UserListViewIndex.Name + i].Value ?? "").ToString();
+                userData[i] = row.Cells[(int)Const.UserListViewIndex.Name + i].Value.ToString();
             }
-            userData[12] = (row.Cells[(int)Const.UserListViewIndex.UserId].Value ?? "").ToString();
+            userData[12] = row.Cells[(int)Const.UserListViewIndex.UserId].Value.ToString();
             return userData;
         }
 
@@ -102,8 +101,10 @@ namespace PrivateBoxManagementSystem
             try
             {
                 userListView.EndEdit();
+                //入力の無いセルを空文字にし、前回のエラー表示を消す
                 foreach (DataGridViewRow row in userListView.Rows)
                 {
+                    fillEmptyCells(row);
                     foreach (DataGridViewCell cell in row.Cells)
                     {
                         cell.Style.BackColor = System.Drawing.Color.Empty;
@@ -178,6 +179,10 @@ namespace PrivateBoxManagementSystem
             try
             {
                 userListView.EndEdit();
+                foreach (DataGridViewRow row in userListView.Rows)
+                {
+                    fillEmptyCells(row);
+                }
                 if (!validator.validateDeleteSelected(userListView))
                 {
                     MessageBox.Show("削除するユーザーを選択してください。");
@@ -238,6 +243,10 @@ namespace PrivateBoxManagementSystem
             {
                 return;
             }
+            if (userListView.CurrentRow != null)
+            {
+                fillEmptyCells(userListView.CurrentRow);
+            }
             if (!validator.validateSelectedUserId(userListView))
             {
                 MessageBox.Show("IDmを登録するユーザーを選択してください。新規のユーザーは保存してから登録してください。");
@@ -246,7 +255,7 @@ namespace PrivateBoxManagementSystem
             DataGridViewRow row = userListView.CurrentRow;
             for (int column = 1; column <= 10; column++)
             {
-                if ((row.Cells[(int)Const.UserListViewIndex.IDm1 + column - 1].Value ?? "").ToString().Equals(""))
+                if (row.Cells[(int)Const.UserListViewIndex.IDm1 + column - 1].Value.ToString().Equals(""))
                 {
                     try
                     {
