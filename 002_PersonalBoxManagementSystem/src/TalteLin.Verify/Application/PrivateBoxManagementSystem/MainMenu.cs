@@ -449,10 +449,7 @@ namespace PrivateBoxManagementSystem
                 }
                 else
                 {
-                    List<string[]> lines = new List<string[]>();
-                    lines.Add(USER_LIST_HEADER);
-                    lines.AddRange(users.Rows.Cast<DataRow>().Select(row => row.ItemArray.Select(value => value.ToString()).ToArray()));
-                    writeCsv(filePath, lines);
+                    writeCsv(filePath, USER_LIST_HEADER, users);
                 }
                 return true;
             }
@@ -486,8 +483,7 @@ namespace PrivateBoxManagementSystem
         {
             try
             {
-                DataTable boxes = userService.searchUserOutput();
-                writeCsv(filePath, boxes.Rows.Cast<DataRow>().Select(row => row.ItemArray.Select(value => value.ToString()).ToArray()));
+                writeCsv(filePath, null, userService.searchUserOutput());
                 return true;
             }
             catch (SQLiteException)
@@ -515,13 +511,14 @@ namespace PrivateBoxManagementSystem
         }
 
         /// <summary>
-        /// CSVファイル（Shift_JIS）を書き込む。カンマや"を含む項目は"で囲む
+        /// ヘッダー行（nullなら無し）と表の各行をCSVファイル（Shift_JIS）に書き込む。カンマや"を含む項目は"で囲む
         /// </summary>
-        private static void writeCsv(string filePath, IEnumerable<string[]> lines)
+        private static void writeCsv(string filePath, string[] header, DataTable table)
         {
+            IEnumerable<string[]> lines = table.Rows.Cast<DataRow>().Select(row => row.ItemArray.Select(value => value.ToString()).ToArray());
             using (StreamWriter writer = new StreamWriter(filePath, false, Encoding.GetEncoding(932)))
             {
-                foreach (string[] line in lines)
+                foreach (string[] line in header == null ? lines : lines.Prepend(header))
                 {
                     writer.WriteLine(string.Join(",", line.Select(value => value.IndexOfAny(new[] { ',', '"', '\n' }) < 0 ? value : "\"" + value.Replace("\"", "\"\"") + "\"")));
                 }
