@@ -28,6 +28,7 @@ namespace AlnoNex.Ari
 		private unsafe void DeleteControl() {
 			CAri3T_Control* pAri = m_pAri;
 			if( pAri != null ) {
+				m_pAri = null;
 				CAri3T_Control_delete(pAri);
 			}
 		}
