@@ -2,7 +2,7 @@ namespace AlnoNex.Ari
 {
 	using System;
 	using System.Runtime.InteropServices;
-	using b;
+	using AlnoNex.Ari.Native;
 
 	#region CAri3T
 	/// <summary>

@@ -3,7 +3,7 @@ namespace AlnoNex.Ari
 	using System;
 	using System.Reflection;
 	using System.Runtime.InteropServices;
-	using b;
+	using AlnoNex.Ari.Native;
 
 	using SEND_RECV = System.UInt32;
 	using CFELICA_POLL_STATUS = System.UInt32;
@@ -161,7 +161,7 @@ namespace AlnoNex.Ari
 			}
 		}
 		#endregion Copy_A2P_W
-		#region SDK.Copy_P2A
+		#region Ari3T.Copy_P2A_W
 		/// <summary>
 		/// ポインタの値をC#の配列にコピーを行います。
 		/// </summary>
@@ -182,7 +182,7 @@ namespace AlnoNex.Ari
 				return 0;
 			}
 		}
-		#endregion Copy_P2A
+		#endregion Copy_P2A_W
 		/// <summary>
 		/// C#の配列の値をPointerにコピーを行います。
 		/// </summary>
@@ -203,7 +203,7 @@ namespace AlnoNex.Ari
 				return 0;
 			}
 		}
-		#region SDK.Copy_P2A
+		#region Ari3T.Copy_P2A_B
 		/// <summary>
 		/// ポインタの値をC#の配列にコピーを行います。
 		/// </summary>
@@ -224,7 +224,7 @@ namespace AlnoNex.Ari
 				return 0;
 			}
 		}
-		#endregion Copy_P2A
+		#endregion Copy_P2A_B
 		#region Ari3T.ClearError
 		/// <summary>
 		/// 当クラスが保持している内部エラー管理情報をクリアします。

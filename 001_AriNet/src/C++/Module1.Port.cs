@@ -1,64 +1,59 @@
 using System;
 using System.Threading;
 using AlnoNex.Ari;
-using b;
+using AlnoNex.Ari.Native;
 
 /// <summary>
-/// ネイティブ層のうち、逆コンパイルで失われた部分（ランタイム起動情報、ポート書込・読込、コマンド送受信）
+/// ネイティブ層のうち、ランタイム起動情報、ポート書込・読込、コマンド送受信
 /// </summary>
 internal partial class Module1
 {
 	#region C++ ランタイム起動情報（コンパイルのみ。起動するものは無い）
-	internal static bool bt;
-	internal static bool bu;
-	internal static bool bv;
-	internal static int bw;
-	internal static bool cf;
-	internal static uint cj;
-	internal unsafe static delegate*<void>* ck;
-	internal unsafe static delegate*<void>* cl;
+	internal static bool perProcessInitialized;
+	internal static bool uninitializationNeeded;
+	internal static bool nativeInitialized;
+	internal static int appDomainCount;
+	internal static bool cexitRequired;
+	internal static uint __exit_list_size;
+	internal unsafe static delegate*<void>* __onexitbegin_m;
+	internal unsafe static delegate*<void>* __onexitend_m;
 	internal static uint __native_dllmain_reason = uint.MaxValue;
 	internal static uint __native_vcclrit_reason = uint.MaxValue;
 	internal static __enative_startup_state __native_startup_state;
 	private static object lockObject;
 
-	internal static bool ea()
+	internal static bool IsDefaultDomainUninitialized()
 	{
 		return !defaultDomainInitialized;
 	}
 
-	internal static bool eb()
+	internal static bool IsNativeUninitialized()
 	{
 		return nativeState == Progress.State.None;
 	}
 
-	internal static void ee()
+	internal static void SetDefaultDomainInitialized()
 	{
 		defaultDomainInitialized = true;
 	}
 
-	internal unsafe static void es(LanguageSupport* languageSupport)
+	internal unsafe static void InitializeModule(LanguageSupport* languageSupport)
 	{
 		InitializeDefaultAppDomain(languageSupport);
 		moduleLoaded = 1;
 	}
 
-	internal static void ev()
-	{
-		defaultDomainInitialized = false;
-	}
-
-	internal static void fh(object value)
+	internal static void StoreLockObject(object value)
 	{
 		lockObject = value;
 	}
 
-	internal static object fi()
+	internal static object GetLockObject()
 	{
 		return lockObject;
 	}
 
-	internal static void fj()
+	internal static void ReleaseLockObject()
 	{
 		lockObject = null;
 	}
@@ -133,7 +128,7 @@ internal partial class Module1
 	/// ポートへ書き込みます（WriteControlPortの実体）。
 	/// </summary>
 	/// <returns>1 : 全て書き込めた / 0 : 失敗</returns>
-	internal unsafe static int hy(CCommPort* port, byte* pbWriteData, ushort siz, int flags)
+	internal unsafe static int WritePort(CCommPort* port, byte* pbWriteData, ushort siz, int flags)
 	{
 		port->m_dwWritten = 0;
 		if (WriteFile(port->m_hCom, pbWriteData, siz, &port->m_dwWritten, &port->m_osWrite) != 0)

@@ -5,7 +5,7 @@ using System.Runtime.ConstrainedExecution;
 using System.Runtime.InteropServices;
 using System.Security;
 using System.Threading;
-using b;
+using AlnoNex.Ari.Native;
 
 internal partial class Module1
 {
@@ -267,11 +267,11 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool NeedsInitialization()
 	{
-		if (ea() && !bt)
+		if (IsDefaultDomainUninitialized() && !perProcessInitialized)
 		{
 			return true;
 		}
-		if (eb() && !bv && __native_startup_state == __enative_startup_state.__uninitialized)
+		if (IsNativeUninitialized() && !nativeInitialized && __native_startup_state == __enative_startup_state.__uninitialized)
 		{
 			return true;
 		}
@@ -281,7 +281,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool NeedsUninitialization()
 	{
-		return bu;
+		return uninitializationNeeded;
 	}
 
 	internal static void ResetModuleLoaded()
@@ -321,14 +321,14 @@ internal partial class Module1
 
 	internal unsafe static void InitializeDefaultAppDomain(LanguageSupport* languageSupport)
 	{
-		SetStringRoot((e*)languageSupport, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-		ee();
+		SetStringRoot((StringRoot*)languageSupport, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+		SetDefaultDomainInitialized();
 	}
 
 	[DebuggerStepThrough]
 	internal unsafe static void InitializeUninitializer(LanguageSupport* languageSupport)
 	{
-		SetStringRoot((e*)languageSupport, "The C++ module failed to load during registration for the unload events.\n");
+		SetStringRoot((StringRoot*)languageSupport, "The C++ module failed to load during registration for the unload events.\n");
 		RegisterModuleUninitializer(DomainUnload);
 	}
 
@@ -340,14 +340,14 @@ internal partial class Module1
 	internal unsafe static int UninitializeDefaultDomain(void* cookie)
 	{
 		_exit_callback();
-		bt = false;
-		if (cf)
+		perProcessInitialized = false;
+		if (cexitRequired)
 		{
 			_cexit();
 			__native_startup_state = __enative_startup_state.__uninitialized;
-			cf = false;
+			cexitRequired = false;
 		}
-		bv = false;
+		nativeInitialized = false;
 		return 0;
 	}
 
@@ -357,11 +357,11 @@ internal partial class Module1
 	{
 		if (moduleLoaded != 0 && Interlocked.Exchange(ref uninitializeStarted, 1) == 0)
 		{
-			bool isLast = Interlocked.Decrement(ref bw) == 0;
+			bool isLast = Interlocked.Decrement(ref appDomainCount) == 0;
 			_app_exit_callback();
 			if (isLast)
 			{
-				ev();
+				ResetDefaultDomainInitialized();
 			}
 		}
 	}
@@ -372,11 +372,11 @@ internal partial class Module1
 	{
 		try
 		{
-			bool flag = Interlocked.Decrement(ref bw) == 0;
+			bool flag = Interlocked.Decrement(ref appDomainCount) == 0;
 			UninitializeAppDomain();
 			if (flag)
 			{
-				ev();
+				ResetDefaultDomainInitialized();
 			}
 		}
 		catch (Exception arg2)
@@ -397,17 +397,17 @@ internal partial class Module1
 		RuntimeHelpers.PrepareConstrainedRegions();
 		try
 		{
-			SetStringRoot((e*)languageSupport, "The C++ module failed to load.\n");
+			SetStringRoot((StringRoot*)languageSupport, "The C++ module failed to load.\n");
 			RuntimeHelpers.PrepareConstrainedRegions();
 			try
 			{
 			}
 			finally
 			{
-				Interlocked.Increment(ref bw);
+				Interlocked.Increment(ref appDomainCount);
 				flag = true;
 			}
-			es(languageSupport);
+			InitializeModule(languageSupport);
 		}
 		catch (Exception stateOfTheWorld)
 		{
@@ -415,7 +415,7 @@ internal partial class Module1
 			{
 				CleanupOnFailure(languageSupport, stateOfTheWorld);
 			}
-			ThrowModuleLoadException(GetStringRoot((e*)languageSupport), stateOfTheWorld);
+			ThrowModuleLoadException(GetStringRoot((StringRoot*)languageSupport), stateOfTheWorld);
 		}
 		catch
 		{
@@ -423,23 +423,23 @@ internal partial class Module1
 			{
 				CleanupOnFailure(languageSupport, null);
 			}
-			ThrowModuleLoadException(GetStringRoot((e*)languageSupport), null);
+			ThrowModuleLoadException(GetStringRoot((StringRoot*)languageSupport), null);
 		}
 	}
 
 	internal unsafe static LanguageSupport* ConstructLanguageSupport(LanguageSupport* languageSupport)
 	{
-		AllocateStringRoot((e*)languageSupport);
+		AllocateStringRoot((StringRoot*)languageSupport);
 		return languageSupport;
 	}
 
 	internal unsafe static void DestructLanguageSupport(LanguageSupport* languageSupport)
 	{
-		FreeStringRoot((e*)languageSupport);
+		FreeStringRoot((StringRoot*)languageSupport);
 	}
 
 	[DebuggerStepThrough]
-	internal unsafe static e* AllocateStringRoot(e* root)
+	internal unsafe static StringRoot* AllocateStringRoot(StringRoot* root)
 	{
 		IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
 		*(int*)root = (int)intPtr.ToPointer();
@@ -447,7 +447,7 @@ internal partial class Module1
 	}
 
 	[DebuggerStepThrough]
-	internal unsafe static void FreeStringRoot(e* root)
+	internal unsafe static void FreeStringRoot(StringRoot* root)
 	{
 		IntPtr hnd = new IntPtr(*(int*)root);
 		GCHandle gCHandle = GCHandle.FromIntPtr(hnd);
@@ -456,7 +456,7 @@ internal partial class Module1
 	}
 
 	[DebuggerStepThrough]
-	internal unsafe static e* SetStringRoot(e* root, string value)
+	internal unsafe static StringRoot* SetStringRoot(StringRoot* root, string value)
 	{
 		IntPtr hnd = new IntPtr(*(int*)root);
 		GCHandle gCHandle = GCHandle.FromIntPtr(hnd);
@@ -464,7 +464,7 @@ internal partial class Module1
 		return root;
 	}
 
-	internal unsafe static string GetStringRoot(e* root)
+	internal unsafe static string GetStringRoot(StringRoot* root)
 	{
 		IntPtr hnd = new IntPtr(*(int*)root);
 		GCHandle gCHandle = GCHandle.FromIntPtr(hnd);
@@ -485,15 +485,15 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal unsafe static void SetLockObject(object value)
 	{
-		lockHandle = (void*)(IntPtr)0;
-		fh(value);
+		lockHandle = null;
+		StoreLockObject(value);
 	}
 
 	[DebuggerStepThrough]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool IsLockInitialized()
 	{
-		return fi() != null;
+		return GetLockObject() != null;
 	}
 
 	[DebuggerStepThrough]
@@ -502,8 +502,8 @@ internal partial class Module1
 		if (!IsLockInitialized())
 		{
 			object value = new object();
-			lockHandle = (void*)(IntPtr)0;
-			fh(value);
+			lockHandle = null;
+			StoreLockObject(value);
 			lockRefCount = 0;
 		}
 		lockRefCount++;
@@ -515,20 +515,20 @@ internal partial class Module1
 		lockRefCount--;
 		if (lockRefCount == 0)
 		{
-			fj();
+			ReleaseLockObject();
 		}
 	}
 
 	[DebuggerStepThrough]
 	internal static void EnterLock()
 	{
-		Monitor.Enter(fi());
+		Monitor.Enter(GetLockObject());
 	}
 
 	[DebuggerStepThrough]
 	internal static void ExitLock()
 	{
-		Monitor.Exit(fi());
+		Monitor.Exit(GetLockObject());
 	}
 
 	[DebuggerStepThrough]
@@ -538,7 +538,7 @@ internal partial class Module1
 		bool result = false;
 		if (IsLockInitialized())
 		{
-			Monitor.Enter(fi());
+			Monitor.Enter(GetLockObject());
 			result = true;
 		}
 		return result;
@@ -551,7 +551,7 @@ internal partial class Module1
 		bool result = false;
 		if (IsLockInitialized())
 		{
-			Monitor.Exit(fi());
+			Monitor.Exit(GetLockObject());
 			result = true;
 		}
 		return result;
@@ -571,7 +571,7 @@ internal partial class Module1
 		lockRefCount--;
 		if (lockRefCount == 0)
 		{
-			fj();
+			ReleaseLockObject();
 		}
 	}
 
@@ -583,9 +583,9 @@ internal partial class Module1
 		if (InitializeLock() == flag)
 		{
 			IntPtr intPtr = Marshal.AllocHGlobal(128);
-			ck = (delegate*<void>*)_encode_pointer(intPtr.ToPointer());
-			cl = ck;
-			cj = 32u;
+			__onexitbegin_m = (delegate*<void>*)_encode_pointer(intPtr.ToPointer());
+			__onexitend_m = __onexitbegin_m;
+			__exit_list_size = 32u;
 			result = 1;
 		}
 		return result;
@@ -719,10 +719,7 @@ internal partial class Module1
 
 	internal unsafe static int WriteControlPort(CAri3T_Control* control, byte* pbWriteData, ushort siz)
 	{
-		int result;
-		int num = hy(control->Port, pbWriteData, siz, 0);
-		result = num;
-		return result;
+		return WritePort(control->Port, pbWriteData, siz, 0);
 	}
 
 	internal unsafe static void PurgeControlPort(CAri3T_Control* control)
@@ -772,7 +769,7 @@ internal partial class Module1
 		ptr->BufLen = Length;
 	}
 
-	internal unsafe static int ReadTransLog(CAri3T_Control* control, _SYSTEMTIME* pDate, byte* pSebdRecv, ushort* pwLength, byte* pData)
+	internal unsafe static int ReadTransLog(CAri3T_Control* control, _SYSTEMTIME* pDate, byte* pSendRecv, ushort* pwLength, byte* pData)
 	{
 		int result = 0;
 		if (control->TdwWriteIndex == -1)
@@ -809,7 +806,7 @@ internal partial class Module1
 			return result;
 		}
 		memcpy(pDate, ptr, 16u);
-		*pSebdRecv = ptr->User;
+		*pSendRecv = ptr->User;
 		if (*pwLength > ptr->BufLen)
 		{
 			*pwLength = ptr->BufLen;

@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 /// <summary>
 /// ネイティブ層（Module1）が使用する型定義
 /// </summary>
-namespace b
+namespace AlnoNex.Ari.Native
 {
 	/// <summary>
 	/// C++ ランタイム初期化の進行状態
@@ -33,7 +33,7 @@ namespace b
 	/// 文字列ルート（GCHandle を保持）
 	/// </summary>
 	[StructLayout(LayoutKind.Sequential)]
-	internal struct e
+	internal struct StringRoot
 	{
 		public int Handle;
 	}
@@ -44,7 +44,7 @@ namespace b
 	[StructLayout(LayoutKind.Sequential)]
 	internal struct LanguageSupport
 	{
-		public e Root;
+		public StringRoot Root;
 	}
 
 	/// <summary>
