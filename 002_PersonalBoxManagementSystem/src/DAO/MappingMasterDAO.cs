@@ -400,8 +400,7 @@ namespace PrivateBoxManagementSystem
                     try
                     {
                         SQLiteCommand cmd = conn.CreateCommand();
-                        string str = $@"DELETE FROM {CommonConst.MAPPING_TABLE_NAME} WHERE {CommonConst.USER_ID} = @user_id";
-                        cmd.CommandText = str;
+                        cmd.CommandText = $@"DELETE FROM {CommonConst.MAPPING_TABLE_NAME} WHERE {CommonConst.USER_ID} = @user_id";
                         cmd.Parameters.Add($"{CommonConst.USER_ID}", DbType.Int64);
                         cmd.Parameters[$"{CommonConst.USER_ID}"].Value = userId;
                         cmd.ExecuteNonQuery();
@@ -483,7 +482,7 @@ namespace PrivateBoxManagementSystem
         }
 
         /// <summary>
-        /// 配膳情報取得
+        /// 割当情報取得
         /// </summary>
         public DataTable searchAllocation(string employeeNo, bool isAllocation)
         {

@@ -7,14 +7,14 @@ namespace PrivateBoxManagementSystem
 {
     class LocationMasterDAO
     {
-        private SQLiteConnection con = new SQLiteConnection("Data Source=privatebox.db");
+        private SQLiteConnection con = new SQLiteConnection(CommonConst.CONNECT_STRING);
 
         /// <summary>
         /// 置き場所テーブルの作成
         /// </summary>
         public void CreateTable()
         {
-                using (SQLiteConnection con = new SQLiteConnection("Data Source=privatebox.db"))
+                using (SQLiteConnection con = new SQLiteConnection(CommonConst.CONNECT_STRING))
                 {
 
                     try
@@ -59,13 +59,13 @@ namespace PrivateBoxManagementSystem
 
                 con.CreateCommand();
 
-                DataTable loacationList = new DataTable();
+                DataTable locationList = new DataTable();
                 SQLiteDataAdapter adapter = new SQLiteDataAdapter("SELECT * FROM location_master", con);
-                adapter.Fill(loacationList);
+                adapter.Fill(locationList);
 
                 con.Close();
 
-                return loacationList;
+                return locationList;
             }
             catch (SQLiteException)
             {
@@ -85,18 +85,18 @@ namespace PrivateBoxManagementSystem
 
                 SQLiteCommand command = con.CreateCommand();
 
-                DataTable loacation = new DataTable();
+                DataTable location = new DataTable();
 
                 command.CommandText = "SELECT * FROM location_master WHERE location_id = @location_id";
                 command.Parameters.Add("location_id", System.Data.DbType.Int64);
                 command.Parameters["location_id"].Value = locationId;
 
                 SQLiteDataAdapter adapter = new SQLiteDataAdapter(command);
-                adapter.Fill(loacation);
+                adapter.Fill(location);
 
                 con.Close();
 
-                return loacation;
+                return location;
             }
             catch (SQLiteException)
             {
@@ -112,10 +112,9 @@ namespace PrivateBoxManagementSystem
             try
             {
                 con.Open();
-                DataTable loacation = new DataTable();
-                loacation = searchLocationByBoxesAddress(boxesAddress, con);
+                DataTable location = searchLocationByBoxesAddress(boxesAddress, con);
                 con.Close();
-                return loacation;
+                return location;
             }
             catch (SQLiteException)
             {
@@ -132,15 +131,15 @@ namespace PrivateBoxManagementSystem
             {
                 using (SQLiteCommand command = con.CreateCommand())
                 {
-                    DataTable loacation = new DataTable();
+                    DataTable location = new DataTable();
 
                     command.CommandText = "SELECT * FROM location_master WHERE boxes_address = @boxes_address";
                     command.Parameters.Add("boxes_address", System.Data.DbType.String);
                     command.Parameters["boxes_address"].Value = boxesAddress;
 
                     SQLiteDataAdapter adapter = new SQLiteDataAdapter(command);
-                    adapter.Fill(loacation);
-                    return loacation;
+                    adapter.Fill(location);
+                    return location;
                 }
             }
             catch (SQLiteException)
@@ -160,18 +159,18 @@ namespace PrivateBoxManagementSystem
 
                 SQLiteCommand command = con.CreateCommand();
 
-                DataTable loacation = new DataTable();
+                DataTable location = new DataTable();
 
                 command.CommandText = "SELECT * FROM location_master WHERE location_name = @location_name";
                 command.Parameters.Add("location_name", System.Data.DbType.String);
                 command.Parameters["location_name"].Value = locationName;
 
                 SQLiteDataAdapter adapter = new SQLiteDataAdapter(command);
-                adapter.Fill(loacation);
+                adapter.Fill(location);
 
                 con.Close();
 
-                return loacation;
+                return location;
             }
             catch (SQLiteException)
             {

@@ -34,8 +34,7 @@ namespace PrivateBoxManagementSystem
             {
                 const int HASH_SIZE = 32;
                 const int ITERATIONS = 10000;
-                List<string> validate = new List<string>();
-                validate = inputValidator.valiadteInputLoginData(passwordText.Text);
+                List<string> validate = inputValidator.validateInputLoginData(passwordText.Text);
                 if (validate.Count != 0)
                 {
                     errorMessage.Visible = true;
@@ -46,13 +45,13 @@ namespace PrivateBoxManagementSystem
 
                 if (managementUserMasterService.searchManagementUser().Rows.Count == 0)
                 {
-                    byte[] salt2 = new byte[24];
-                    using (var RNG = new RNGCryptoServiceProvider())
+                    byte[] salt = new byte[24];
+                    using (var rng = new RNGCryptoServiceProvider())
                     {
-                        RNG.GetBytes(salt2);
+                        rng.GetBytes(salt);
                     }
-                    string password3 = Convert.ToBase64String(CreatePBKDF2Hash("password!", salt2, HASH_SIZE, ITERATIONS));
-                    managementUserMasterService.InsertManagementUser("admin", password3, salt2);
+                    string hash = Convert.ToBase64String(CreatePBKDF2Hash("password!", salt, HASH_SIZE, ITERATIONS));
+                    managementUserMasterService.InsertManagementUser("admin", hash, salt);
                 }
                 if (managementUserMasterService.searchManagementUserByLoginId(userIdText.Text).Rows.Count == 0)
                 {
@@ -60,8 +59,8 @@ namespace PrivateBoxManagementSystem
                     errorMessage.Text = "ログインに失敗しました。ログインIDかパスワードに誤りがあります。\n大変お手数ですが、再度ご入力をお願いいたします。";
                     return;
                 }
-                string password2 = Convert.ToBase64String(CreatePBKDF2Hash(passwordText.Text, (byte[])managementUserMasterService.searchManagementUserByLoginId(userIdText.Text).Rows[0][3], HASH_SIZE, ITERATIONS));
-                if (!managementUserMasterService.searchManagementUserByLoginId(userIdText.Text).Rows[0][2].ToString().Equals(password2))
+                string inputHash = Convert.ToBase64String(CreatePBKDF2Hash(passwordText.Text, (byte[])managementUserMasterService.searchManagementUserByLoginId(userIdText.Text).Rows[0][3], HASH_SIZE, ITERATIONS));
+                if (!managementUserMasterService.searchManagementUserByLoginId(userIdText.Text).Rows[0][2].ToString().Equals(inputHash))
                 {
                     errorMessage.Visible = true;
                     errorMessage.Text = "ログインに失敗しました。ログインIDかパスワードに誤りがあります。\n大変お手数ですが、再度ご入力をお願いいたします。";

@@ -14,11 +14,11 @@ namespace PrivateBoxManagementSystem.Service
         public static Encoding GetEncoding(string path)
         {
             Encoding targetEncode = null;
-            DecoderReplacementFallback decoder_shortcut = new DecoderReplacementFallback("�[FALLBACK]");
+            DecoderReplacementFallback replacementFallback = new DecoderReplacementFallback("�[FALLBACK]");
             //レプレースフォールバックを設定したEncodingを返す
             Func<int, Encoding> encodingFactory = delegate (int cp) {
                 Encoding encoding = (Encoding)Encoding.GetEncoding(cp).Clone();
-                encoding.DecoderFallback = decoder_shortcut;
+                encoding.DecoderFallback = replacementFallback;
                 return encoding;
             };
             //UTF8, SJIS, EUC-JPの順でデコード
@@ -29,7 +29,6 @@ namespace PrivateBoxManagementSystem.Service
             };
             //デコード結果をUTF8にした際の最小バイト数
             int minimumReplacementCount = int.MaxValue;
-            targetEncode = null;
             //デコードするファイルのバイト列を取得
             byte[] bytes = File.ReadAllBytes(path);
             //UTF8, SJIS, EUC-JPの順でデコードを試みてUTF8換算のバイト数が一番少ないものを採用
@@ -38,7 +37,7 @@ namespace PrivateBoxManagementSystem.Service
                 string decodedString = encoding.GetString(bytes);
                 int bytesUtf8 = Encoding.UTF8.GetByteCount(decodedString);
                 if (bytesUtf8 < minimumReplacementCount) {
-                    minimumReplacementCount = (int)bytesUtf8;
+                    minimumReplacementCount = bytesUtf8;
                     targetEncode = encoding;
                 }
             }

@@ -17,7 +17,7 @@ namespace PrivateBoxManagementSystem
         /// </summary>
         public void CreateTable()
         {
-            using (var conn = new SQLiteConnection("Data Source=privatebox.db"))
+            using (var conn = new SQLiteConnection(CommonConst.CONNECT_STRING))
             {
                 try
                 {
@@ -61,7 +61,7 @@ namespace PrivateBoxManagementSystem
         /// <returns></returns>
         public DataTable searchUserOutput()
         {
-            using (var conn = new SQLiteConnection("Data Source=privatebox.db"))
+            using (var conn = new SQLiteConnection(CommonConst.CONNECT_STRING))
             {
                 try
                 {
@@ -118,7 +118,7 @@ namespace PrivateBoxManagementSystem
         /// <returns></returns>
         public DataTable searchMappingUser(int locationId = -1, string condition = "")
         {
-            using (var conn = new SQLiteConnection("Data Source=privatebox.db"))
+            using (var conn = new SQLiteConnection(CommonConst.CONNECT_STRING))
             {
                 try
                 {
@@ -216,7 +216,7 @@ namespace PrivateBoxManagementSystem
         /// <returns></returns>
         public DataTable searchUserById(int userId)
         {
-            using (var conn = new SQLiteConnection("Data Source=privatebox.db"))
+            using (var conn = new SQLiteConnection(CommonConst.CONNECT_STRING))
             {
                 try
                 {
@@ -242,7 +242,7 @@ namespace PrivateBoxManagementSystem
         /// <returns></returns>
         public DataTable searchUserByEmployeeNo(string employeeNo, string boxesAddress)
         {
-            using (var conn = new SQLiteConnection("Data Source=privatebox.db"))
+            using (var conn = new SQLiteConnection(CommonConst.CONNECT_STRING))
             {
                 try
                 {
@@ -313,7 +313,7 @@ namespace PrivateBoxManagementSystem
         /// <returns></returns>
         public bool editUser(int userId, string idm, int idmColumnNum)
         {
-            using (var conn = new SQLiteConnection("Data Source=privatebox.db"))
+            using (var conn = new SQLiteConnection(CommonConst.CONNECT_STRING))
             {
                 conn.Open();
                 using (var tran = conn.BeginTransaction())
@@ -362,7 +362,7 @@ namespace PrivateBoxManagementSystem
         {
             try
             {
-                using (var conn = new SQLiteConnection("Data Source=privatebox.db"))
+                using (var conn = new SQLiteConnection(CommonConst.CONNECT_STRING))
                 {
                     conn.Open();
                     using (var tran = conn.BeginTransaction())
@@ -483,7 +483,7 @@ namespace PrivateBoxManagementSystem
         /// <returns></returns>
         public bool createUser(string[] createUserData)
         {
-            using (var conn = new SQLiteConnection("Data Source=privatebox.db"))
+            using (var conn = new SQLiteConnection(CommonConst.CONNECT_STRING))
             {
                 conn.Open();
                 using (var tran = conn.BeginTransaction())
@@ -557,7 +557,7 @@ namespace PrivateBoxManagementSystem
         {
             try
             {
-                using (var conn = new SQLiteConnection("Data Source=privatebox.db"))
+                using (var conn = new SQLiteConnection(CommonConst.CONNECT_STRING))
                 {
                     conn.Open();
                     using (var tran = conn.BeginTransaction())
@@ -607,7 +607,7 @@ namespace PrivateBoxManagementSystem
         {
             try 
             {
-                using (var conn = new SQLiteConnection("Data Source=privatebox.db"))
+                using (var conn = new SQLiteConnection(CommonConst.CONNECT_STRING))
                 {
                     conn.Open();
                     return GetLastSeq(conn);
@@ -646,7 +646,7 @@ namespace PrivateBoxManagementSystem
         /// <returns></returns>
         public DataTable GetAllUser()
         {
-            using (var conn = new SQLiteConnection("Data Source=privatebox.db"))
+            using (var conn = new SQLiteConnection(CommonConst.CONNECT_STRING))
             {
                 using (SQLiteCommand cmd = conn.CreateCommand())
                 {
@@ -698,7 +698,7 @@ namespace PrivateBoxManagementSystem
         /// <returns></returns>
         public DataTable searchDuplicateEmployeeNo(string employeeNo, int locationId)
         {
-            using (var conn = new SQLiteConnection("Data Source=privatebox.db"))
+            using (var conn = new SQLiteConnection(CommonConst.CONNECT_STRING))
             {
                 try
                 {

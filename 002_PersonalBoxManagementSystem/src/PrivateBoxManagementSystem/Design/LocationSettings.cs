@@ -66,8 +66,7 @@ namespace PrivateBoxManagementSystem
             try
             {
                 //登録しようとした内容に不正な入力がないかチェックし、問題があった場合警告する
-                List<string> errorMessages = new List<string>();
-                errorMessages = inputValidator.validateInputLocation(boxesAddressText.Text, locationNameText.Text, boxHeightText.Text, boxWidthText.Text);
+                List<string> errorMessages = inputValidator.validateInputLocation(boxesAddressText.Text, locationNameText.Text, boxHeightText.Text, boxWidthText.Text);
 
                 if (errorMessages.Count != 0)
                 {
@@ -140,8 +139,7 @@ namespace PrivateBoxManagementSystem
                 }
 
                 //変更後の内容に不正な入力がないかチェックし、問題がある場合は警告する
-                List<string> errorMessages = new List<string>();
-                errorMessages = inputValidator.validateInputLocation(boxesAddressText.Text, locationNameText.Text, boxHeightText.Text, boxWidthText.Text);
+                List<string> errorMessages = inputValidator.validateInputLocation(boxesAddressText.Text, locationNameText.Text, boxHeightText.Text, boxWidthText.Text);
                 if (errorMessages.Count != 0)
                 {
                     MessageBox.Show(string.Join("\n", errorMessages));

@@ -52,10 +52,10 @@ namespace PrivateBoxManagementSystem.Service
         public static bool ImportUserList(List<string[]> userlist, MappingMasterDAO mappingService, UserMasterDAO userService, LocationMasterDAO locationService,
             MainMenu mainMenu, List<UserMapItem> userMapItems)
         {
-            using (SQLiteConnection connection = new SQLiteConnection(@"Data Source=privatebox.db"))
+            using (SQLiteConnection connection = new SQLiteConnection(CommonConst.CONNECT_STRING))
             {
                 connection.Open();
-                using (SQLiteTransaction tableLocker = connection.BeginTransaction())
+                using (SQLiteTransaction transaction = connection.BeginTransaction())
                 {
                     try
                     {
@@ -77,30 +77,30 @@ namespace PrivateBoxManagementSystem.Service
                                 userService.createUser(user, connection);
                                 user[12] = userService.GetLastSeq(connection).Rows[0].ItemArray[0].ToString();
                             }
-                            if (int.TryParse(user[14], out int shareFolderNo) && int.TryParse(user[13], out int useBoxId))
+                            if (int.TryParse(user[14], out int boxesAddress) && int.TryParse(user[13], out int useBoxId))
                             {
                                 int userId = int.Parse(user[12]);
                                 int locationId = int.Parse(locationService.searchLocationByBoxesAddress(user[14], connection).Rows[0].ItemArray[0].ToString());
-                                int boxNo = int.Parse(user[13].Substring(0, 1));
-                                int boxId = int.Parse(user[13].Substring(1));
+                                int verticalPosition = int.Parse(user[13].Substring(0, 1));
+                                int horizontalPosition = int.Parse(user[13].Substring(1));
 
                                 if (mappingService.searchMappingByUserId(userId, locationId, connection).Rows.Count > 0)
                                 {
-                                    mappingService.editMapping(userId, useBoxId, locationId, boxId, boxNo, connection);
+                                    mappingService.editMapping(userId, useBoxId, locationId, horizontalPosition, verticalPosition, connection);
                                 }
                                 else
                                 {
-                                    mappingService.createMapping(userId, locationId, useBoxId, boxId, boxNo, connection);
+                                    mappingService.createMapping(userId, locationId, useBoxId, horizontalPosition, verticalPosition, connection);
                                 }
                             }
                         }
-                        tableLocker.Commit();
+                        transaction.Commit();
                         connection.Close();
                         return true;
                     }
                     catch (SQLiteException)
                     {
-                        tableLocker.Rollback();
+                        transaction.Rollback();
                         throw;
                     }
                     finally

@@ -47,10 +47,8 @@ namespace PrivateBoxManagementSystem.UI
             try
             {
                 // エラーメッセージ格納用リスト
-                List<string> errorMessageList = new List<string>();
-
                 // 入力チェックメソッド呼び出し
-                errorMessageList = inputValidator.validateInputPassword(currentPasswordText.Text, newPasswordText.Text, passwordConfirmText.Text);
+                List<string> errorMessageList = inputValidator.validateInputPassword(currentPasswordText.Text, newPasswordText.Text, passwordConfirmText.Text);
 
                 // DBから管理ユーザ情報取得
                 if (managementUserMasterService.searchManagementUserById(1).Rows.Count == 0)
@@ -61,7 +59,7 @@ namespace PrivateBoxManagementSystem.UI
                 byte[] salt = (byte[])dt.Rows[0][3];
 
                 // 現在のパスワードと、入力されたパスワードを突き合わせる
-                if (!Convert.ToBase64String(CreatePBKDF2Hash(currentPasswordText.Text, salt, saltSize, iteration)).Equals(dt.Rows[0][2].ToString()))
+                if (!Convert.ToBase64String(CreatePBKDF2Hash(currentPasswordText.Text, salt, hashSize, iteration)).Equals(dt.Rows[0][2].ToString()))
                 {
                     errorMessageList.Add("・現在使用しているパスワードが異なります。再度ご確認をお願いします。");
                 }

@@ -61,19 +61,19 @@ namespace PrivateBoxManagementSystem.UI
         private DataTable CreateData(List<string[]> list)
         {
             // DataSource作成
-            DataTable ergdata = new DataTable();
+            DataTable gridData = new DataTable();
             for (int i = 0; i < list[0].Count(); i++)
             {
-                ergdata.Columns.Add(i.ToString(), typeof(string));
+                gridData.Columns.Add(i.ToString(), typeof(string));
             }
             for (int i = 0; i < list.Count(); i++)
             {
                 if (i > 0)
                 {
-                    ergdata.Rows.Add(list[i]);
+                    gridData.Rows.Add(list[i]);
                 }
             }
-            return ergdata;
+            return gridData;
         }
 
         /// <summary>
@@ -133,14 +133,14 @@ namespace PrivateBoxManagementSystem.UI
 
 
             // マッピング項目を取得
-            var v = Service.ImportService.GetUserMap();
+            var userMap = Service.ImportService.GetUserMap();
 
             // マッピングできるように一番上の段をComboboxに変更
             // ついでに幅をいい感じにしておく
             for (int i = 0; i < list[0].Count(); i++)
             {
                 DataGridViewComboBoxColumn comboBoxColumn = new DataGridViewComboBoxColumn();
-                comboBoxColumn.DataSource = v.List; // datatableは使えない。
+                comboBoxColumn.DataSource = userMap.List; // datatableは使えない。
                 comboBoxColumn.ValueMember = "Value";
                 comboBoxColumn.DisplayMember = "Name";
                 comboBoxColumn.DataPropertyName = dataGridView2.Columns[i.ToString()].DataPropertyName;
@@ -152,7 +152,7 @@ namespace PrivateBoxManagementSystem.UI
                 dataGridView2.Columns[i].SortMode = DataGridViewColumnSortMode.NotSortable;
 
                 // ヘッダーの行を確認して、項目と一緒なら自動選択
-                foreach (Service.ImportService.UserMapItem item in v.List)
+                foreach (Service.ImportService.UserMapItem item in userMap.List)
                 {
                     if (Strings.StrConv(dataGridView1.Columns[i].HeaderText, VbStrConv.Narrow) == Strings.StrConv(item.Name.Replace("*", ""), VbStrConv.Narrow))
                     {
@@ -187,7 +187,7 @@ namespace PrivateBoxManagementSystem.UI
                 parser.TrimWhiteSpace = true;            // 2023/06/29 レコードの前後の空白除去
 
                 // 列数 初期状態では-1を入れておく
-                int lenght = -1;
+                int length = -1;
 
                 //csvを先頭から末端まで1行ずつ見ながら
                 while (!parser.EndOfData)
@@ -196,14 +196,14 @@ namespace PrivateBoxManagementSystem.UI
                     string[] rowData = parser.ReadFields();
 
                     // 列数の比較用変数に初期値を入れる式
-                    if (lenght == -1)
+                    if (length == -1)
                     {
-                        lenght = rowData.Length;
+                        length = rowData.Length;
                     }
                     // 列数が今までのものと違ったら違わないように処理する
-                    else if (rowData.Length != lenght)
+                    else if (rowData.Length != length)
                     {
-                        Array.Resize(ref rowData, lenght);
+                        Array.Resize(ref rowData, length);
                     }
 
                     // 読み込んだデータをリストに加える
@@ -236,10 +236,10 @@ namespace PrivateBoxManagementSystem.UI
                 var maxCol = excel.GetLastCol(1, 1); // sheet会社業務.xlsx（ExcelまたはExcelのCSV）における、列数が分からないので
                 for (int i = 1; i <= maxCol; i++)
                 {
-                    int temp = excel.GetLastRow(1, i);
-                    if (temp > maxRow)
+                    int lastRow = excel.GetLastRow(1, i);
+                    if (lastRow > maxRow)
                     {
-                        maxRow = temp;
+                        maxRow = lastRow;
                     }
                 }
 
@@ -249,17 +249,17 @@ namespace PrivateBoxManagementSystem.UI
                 }
 
                 // 2次元配列を取得して2次元リストに変換
-                var t = excel.GetRange(1, 1, maxRow, maxCol);
-                if (t != null)
+                var values = excel.GetRange(1, 1, maxRow, maxCol);
+                if (values != null)
                 {
                     for (int row = 1; row <= maxRow; row++)
                     {
-                        string[] temp = new string[maxCol];
+                        string[] rowValues = new string[maxCol];
                         for (int col = 1; col <= maxCol; col++)
                         {
-                            temp[col - 1] = t[row, col]?.ToString();
+                            rowValues[col - 1] = values[row, col]?.ToString();
                         }
-                        list.Add(temp);
+                        list.Add(rowValues);
                     }
                 }
             }
@@ -332,14 +332,14 @@ namespace PrivateBoxManagementSystem.UI
             // 最初の項目はタイトル行 インポートは行わない
             importList.Remove(importList[0]);
 
-            foreach (string[] temp in importList)
+            foreach (string[] importRow in importList)
             {
                 string[] value = new string[15];// アプリの利用者リストフォーマットに合わせて15
                 foreach (var item in map)
                 {
                     if (item.ImportFileIndex != -1 && item.UserInfoIndex != -1)
                     {
-                        value[item.UserInfoIndex] = temp[item.ImportFileIndex];
+                        value[item.UserInfoIndex] = importRow[item.ImportFileIndex];
                     }
 
                     // ブランク対応

@@ -261,7 +261,7 @@ namespace PrivateBoxManagementSystem.Validation
         /// </summary>
         /// <param name="password">パスワード</param>
         /// <returns>入力チェック後のメッセージのリスト</returns>
-        public List<string> valiadteInputLoginData(string password)
+        public List<string> validateInputLoginData(string password)
         {
             List<string> validate = new List<string>();
             if (password.Equals(""))
