@@ -89,7 +89,7 @@ namespace PrivateBoxManagementSystem
             {
                 userData[i] = row.Cells[(int)Const.UserListViewIndex.Name + i].Value.ToString();
             }
-            userData[12] = row.Cells[(int)Const.UserListViewIndex.UserId].Value.ToString();
+            userData[(int)Const.UserInfoIndex.UserId] = row.Cells[(int)Const.UserListViewIndex.UserId].Value.ToString();
             return userData;
         }
 
@@ -131,7 +131,7 @@ namespace PrivateBoxManagementSystem
                                 continue;
                             }
                             string[] userData = getUserData(row);
-                            if (userData[12].Equals(""))
+                            if (userData[(int)Const.UserInfoIndex.UserId].Equals(""))
                             {
                                 userService.createUser(userData, conn);
                             }
@@ -157,7 +157,7 @@ namespace PrivateBoxManagementSystem
         /// </summary>
         private bool isChanged(string[] userData)
         {
-            foreach (DataRow user in users.Select("user_id = " + int.Parse(userData[12])))
+            foreach (DataRow user in users.Select("user_id = " + int.Parse(userData[(int)Const.UserInfoIndex.UserId])))
             {
                 for (int i = 0; i < 12; i++)
                 {

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
+using PrivateBoxManagementSystem.Service;
 using static PrivateBoxManagementSystem.Service.ImportService;
 
 namespace PrivateBoxManagementSystem
@@ -414,7 +415,7 @@ namespace PrivateBoxManagementSystem
                     {
                         foreach (UserMapItem item in userMapItems)
                         {
-                            if (!(item.UserInfoIndex < 2 || item.UserInfoIndex > 11))
+                            if (!(item.UserInfoIndex < (int)Const.UserInfoIndex.IDm1 || item.UserInfoIndex > (int)Const.UserInfoIndex.IDm10))
                             {
                                 if (item.ImportFileIndex != -1)
                                 {
@@ -432,9 +433,9 @@ namespace PrivateBoxManagementSystem
                     cmd.Parameters.Add("user_id", DbType.Int64);
                     cmd.Parameters.Add("user_name", DbType.String);
                     cmd.Parameters.Add("employee_no", DbType.String);
-                    cmd.Parameters["user_id"].Value = userData[12];
-                    cmd.Parameters["user_name"].Value = userData[0];
-                    cmd.Parameters["employee_no"].Value = userData[1];
+                    cmd.Parameters["user_id"].Value = userData[(int)Const.UserInfoIndex.UserId];
+                    cmd.Parameters["user_name"].Value = userData[(int)Const.UserInfoIndex.Name];
+                    cmd.Parameters["employee_no"].Value = userData[(int)Const.UserInfoIndex.EmployeeNo];
                     cmd.ExecuteNonQuery();
 
                     return true;
@@ -462,16 +463,16 @@ namespace PrivateBoxManagementSystem
             cmd.Parameters.Add("idm8", DbType.String);
             cmd.Parameters.Add("idm9", DbType.String);
             cmd.Parameters.Add("idm10", DbType.String);
-            cmd.Parameters["idm1"].Value = user[2];
-            cmd.Parameters["idm2"].Value = user[3];
-            cmd.Parameters["idm3"].Value = user[4];
-            cmd.Parameters["idm4"].Value = user[5];
-            cmd.Parameters["idm5"].Value = user[6];
-            cmd.Parameters["idm6"].Value = user[7];
-            cmd.Parameters["idm7"].Value = user[8];
-            cmd.Parameters["idm8"].Value = user[9];
-            cmd.Parameters["idm9"].Value = user[10];
-            cmd.Parameters["idm10"].Value = user[11];
+            cmd.Parameters["idm1"].Value = user[(int)Const.UserInfoIndex.IDm1];
+            cmd.Parameters["idm2"].Value = user[(int)Const.UserInfoIndex.IDm2];
+            cmd.Parameters["idm3"].Value = user[(int)Const.UserInfoIndex.IDm3];
+            cmd.Parameters["idm4"].Value = user[(int)Const.UserInfoIndex.IDm4];
+            cmd.Parameters["idm5"].Value = user[(int)Const.UserInfoIndex.IDm5];
+            cmd.Parameters["idm6"].Value = user[(int)Const.UserInfoIndex.IDm6];
+            cmd.Parameters["idm7"].Value = user[(int)Const.UserInfoIndex.IDm7];
+            cmd.Parameters["idm8"].Value = user[(int)Const.UserInfoIndex.IDm8];
+            cmd.Parameters["idm9"].Value = user[(int)Const.UserInfoIndex.IDm9];
+            cmd.Parameters["idm10"].Value = user[(int)Const.UserInfoIndex.IDm10];
 
             return cmd;
         }
@@ -528,18 +529,18 @@ namespace PrivateBoxManagementSystem
                     cmd.Parameters.Add("idm8", DbType.String);
                     cmd.Parameters.Add("idm9", DbType.String);
                     cmd.Parameters.Add("idm10", DbType.String);
-                    cmd.Parameters["user_name"].Value = createUserData[0];
-                    cmd.Parameters["employee_no"].Value = createUserData[1];
-                    cmd.Parameters["idm1"].Value = createUserData[2];
-                    cmd.Parameters["idm2"].Value = createUserData[3];
-                    cmd.Parameters["idm3"].Value = createUserData[4];
-                    cmd.Parameters["idm4"].Value = createUserData[5];
-                    cmd.Parameters["idm5"].Value = createUserData[6];
-                    cmd.Parameters["idm6"].Value = createUserData[7];
-                    cmd.Parameters["idm7"].Value = createUserData[8];
-                    cmd.Parameters["idm8"].Value = createUserData[9];
-                    cmd.Parameters["idm9"].Value = createUserData[10];
-                    cmd.Parameters["idm10"].Value = createUserData[11];
+                    cmd.Parameters["user_name"].Value = createUserData[(int)Const.UserInfoIndex.Name];
+                    cmd.Parameters["employee_no"].Value = createUserData[(int)Const.UserInfoIndex.EmployeeNo];
+                    cmd.Parameters["idm1"].Value = createUserData[(int)Const.UserInfoIndex.IDm1];
+                    cmd.Parameters["idm2"].Value = createUserData[(int)Const.UserInfoIndex.IDm2];
+                    cmd.Parameters["idm3"].Value = createUserData[(int)Const.UserInfoIndex.IDm3];
+                    cmd.Parameters["idm4"].Value = createUserData[(int)Const.UserInfoIndex.IDm4];
+                    cmd.Parameters["idm5"].Value = createUserData[(int)Const.UserInfoIndex.IDm5];
+                    cmd.Parameters["idm6"].Value = createUserData[(int)Const.UserInfoIndex.IDm6];
+                    cmd.Parameters["idm7"].Value = createUserData[(int)Const.UserInfoIndex.IDm7];
+                    cmd.Parameters["idm8"].Value = createUserData[(int)Const.UserInfoIndex.IDm8];
+                    cmd.Parameters["idm9"].Value = createUserData[(int)Const.UserInfoIndex.IDm9];
+                    cmd.Parameters["idm10"].Value = createUserData[(int)Const.UserInfoIndex.IDm10];
                     cmd.ExecuteNonQuery();
                     return true;
                 }

@@ -66,23 +66,23 @@ namespace PrivateBoxManagementSystem.Service
                             i += 1;
                             mainMenu.progressBarUpdate(i, userlist.Count, "名簿をインポートしています。");
 
-                            var result = userService.searchUserByEmployeeNo(user[1], user[14], connection);
+                            var result = userService.searchUserByEmployeeNo(user[(int)Const.UserInfoIndex.EmployeeNo], user[(int)Const.UserInfoIndex.BoxesAddress], connection);
                             if (result.Rows.Count > 0)
                             {
-                                user[12] = result.Rows[0].ItemArray[0].ToString();
+                                user[(int)Const.UserInfoIndex.UserId] = result.Rows[0].ItemArray[0].ToString();
                                 userService.editUserData(user, connection, userMapItems);
                             }
                             else
                             {
                                 userService.createUser(user, connection);
-                                user[12] = userService.GetLastSeq(connection).Rows[0].ItemArray[0].ToString();
+                                user[(int)Const.UserInfoIndex.UserId] = userService.GetLastSeq(connection).Rows[0].ItemArray[0].ToString();
                             }
-                            if (int.TryParse(user[14], out int boxesAddress) && int.TryParse(user[13], out int useBoxId))
+                            if (int.TryParse(user[(int)Const.UserInfoIndex.BoxesAddress], out int boxesAddress) && int.TryParse(user[(int)Const.UserInfoIndex.UseBoxId], out int useBoxId))
                             {
-                                int userId = int.Parse(user[12]);
-                                int locationId = int.Parse(locationService.searchLocationByBoxesAddress(user[14], connection).Rows[0].ItemArray[0].ToString());
-                                int verticalPosition = int.Parse(user[13].Substring(0, 1));
-                                int horizontalPosition = int.Parse(user[13].Substring(1));
+                                int userId = int.Parse(user[(int)Const.UserInfoIndex.UserId]);
+                                int locationId = int.Parse(locationService.searchLocationByBoxesAddress(user[(int)Const.UserInfoIndex.BoxesAddress], connection).Rows[0].ItemArray[0].ToString());
+                                int verticalPosition = int.Parse(user[(int)Const.UserInfoIndex.UseBoxId].Substring(0, 1));
+                                int horizontalPosition = int.Parse(user[(int)Const.UserInfoIndex.UseBoxId].Substring(1));
 
                                 if (mappingService.searchMappingByUserId(userId, locationId, connection).Rows.Count > 0)
                                 {

@@ -8,6 +8,7 @@ using System.Drawing;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
+using PrivateBoxManagementSystem.Service;
 using PrivateBoxManagementSystem.Validation;
 using System.IO;
 
@@ -334,7 +335,7 @@ namespace PrivateBoxManagementSystem.UI
 
             foreach (string[] importRow in importList)
             {
-                string[] value = new string[15];// アプリの利用者リストフォーマットに合わせて15
+                string[] value = new string[(int)Const.UserInfoIndex.MaxCount];// アプリの利用者リストフォーマットに合わせる
                 foreach (var item in map)
                 {
                     if (item.ImportFileIndex != -1 && item.UserInfoIndex != -1)
@@ -351,15 +352,15 @@ namespace PrivateBoxManagementSystem.UI
 
                 // 利用者エディタで行った利用者番号を0埋めする処理
                 // アプリから残したデータでないと、バイトデータ化した時に数だと扱われて0が消されてしまった時の為に。
-                if (value[1].Length > 0 && Regex.IsMatch(value[1], "^[0-9]+$"))
+                if (value[(int)Const.UserInfoIndex.EmployeeNo].Length > 0 && Regex.IsMatch(value[(int)Const.UserInfoIndex.EmployeeNo], "^[0-9]+$"))
                 {
-                    value[1] = value[1].PadLeft(5, '0');
+                    value[(int)Const.UserInfoIndex.EmployeeNo] = value[(int)Const.UserInfoIndex.EmployeeNo].PadLeft(5, '0');
                 }
                 // 部署No.
                 // アプリは3桁で表示するけど2桁があるデータ。0（未設定）を出力する物もpdaで使われているかもしれないので
-                if (value[14].Length > 0)
+                if (value[(int)Const.UserInfoIndex.BoxesAddress].Length > 0)
                 {
-                    value[14] = value[14].PadLeft(3, '0');
+                    value[(int)Const.UserInfoIndex.BoxesAddress] = value[(int)Const.UserInfoIndex.BoxesAddress].PadLeft(3, '0');
                 }
 
                 retList.Add(value);

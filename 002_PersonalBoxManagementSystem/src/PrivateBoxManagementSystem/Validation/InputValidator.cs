@@ -181,45 +181,45 @@ namespace PrivateBoxManagementSystem.Validation
         public List<string> validateUserData(int rowIndex, string[] addUserList, DataGridView userListView)
         {
             List<string> validate = new List<string>();
-            if (addUserList[0].Equals(""))
+            if (addUserList[(int)Const.UserInfoIndex.Name].Equals(""))
             {
-                userListView.Rows[rowIndex].Cells[3].Style.BackColor = System.Drawing.Color.FromArgb(255, 226, 243);
+                userListView.Rows[rowIndex].Cells[(int)Const.UserListViewIndex.Name].Style.BackColor = System.Drawing.Color.FromArgb(255, 226, 243);
                 validate.Add("登録者名を入力してください。");
             }
-            if (addUserList[1].Equals(""))
+            if (addUserList[(int)Const.UserInfoIndex.EmployeeNo].Equals(""))
             {
-                userListView.Rows[rowIndex].Cells[4].Style.BackColor = System.Drawing.Color.FromArgb(255, 226, 243);
+                userListView.Rows[rowIndex].Cells[(int)Const.UserListViewIndex.EmployeeNo].Style.BackColor = System.Drawing.Color.FromArgb(255, 226, 243);
                 validate.Add("社員番号を入力してください。");
             }
-            else if (!Regex.IsMatch(addUserList[1], @"^[!-~]*$"))
+            else if (!Regex.IsMatch(addUserList[(int)Const.UserInfoIndex.EmployeeNo], @"^[!-~]*$"))
             {
-                userListView.Rows[rowIndex].Cells[4].Style.BackColor = System.Drawing.Color.FromArgb(255, 226, 243);
+                userListView.Rows[rowIndex].Cells[(int)Const.UserListViewIndex.EmployeeNo].Style.BackColor = System.Drawing.Color.FromArgb(255, 226, 243);
                 validate.Add("社員番号には数値を入力してください。");
             }
-            if (addUserList[1].Length > EMPLOYEE_NO_MAX_LENGTH)
+            if (addUserList[(int)Const.UserInfoIndex.EmployeeNo].Length > EMPLOYEE_NO_MAX_LENGTH)
             {
-                userListView.Rows[rowIndex].Cells[4].Style.BackColor = System.Drawing.Color.FromArgb(255, 226, 243);
+                userListView.Rows[rowIndex].Cells[(int)Const.UserListViewIndex.EmployeeNo].Style.BackColor = System.Drawing.Color.FromArgb(255, 226, 243);
                 validate.Add("社員番号は16桁以内で入力いただくようお願いいたします。");
             }
-            if (addUserList[1].Equals("00000"))
+            if (addUserList[(int)Const.UserInfoIndex.EmployeeNo].Equals(Const.MasterEmployeeNo))
             {
                 return validate;
             }
             //IDが入力されている数をカウント
             int index = 0;
-            for (int i = 2; i < 12; i += 1)
+            for (int i = (int)Const.UserInfoIndex.IDm1; i <= (int)Const.UserInfoIndex.IDm10; i += 1)
             {
                 if (!addUserList[i].Equals(""))
                 {
                     index += 1;
                     if (!Regex.IsMatch(addUserList[i], @"^[0-9A-F]*$"))
                     {
-                        userListView.Rows[rowIndex].Cells[i + 3].Style.BackColor = System.Drawing.Color.FromArgb(255, 226, 243);
+                        userListView.Rows[rowIndex].Cells[(int)Const.UserListViewIndex.Name + i].Style.BackColor = System.Drawing.Color.FromArgb(255, 226, 243);
                         validate.Add("IDmは最大16文字の16進数で入力してください。\n16進数の表記は半角大文字のアルファベットと数値のみ入力が可能です。");
                     }
                     else if (addUserList[i].Length >= 17)
                     {
-                        userListView.Rows[rowIndex].Cells[i + 3].Style.BackColor = System.Drawing.Color.FromArgb(255, 226, 243);
+                        userListView.Rows[rowIndex].Cells[(int)Const.UserListViewIndex.Name + i].Style.BackColor = System.Drawing.Color.FromArgb(255, 226, 243);
                         validate.Add("IDmは最大16文字の16進数で入力してください。\n16進数の表記は半角大文字のアルファベットと数値のみ入力が可能です。");
                     }
                 }
@@ -282,63 +282,63 @@ namespace PrivateBoxManagementSystem.Validation
         /// <returns>true:入力チェック結果OK/false:入力チェック結果NG</returns>
         public bool validateInputUserList(string[] userList, int rowInExcel, ref LocationMasterDAO locationService, ref MappingMasterDAO mappingService)
         {
-            if (string.IsNullOrEmpty(userList[1]))
+            if (string.IsNullOrEmpty(userList[(int)Const.UserInfoIndex.EmployeeNo]))
             {
-                System.Windows.Forms.MessageBox.Show(string.Format("社員番号が入力されていません。\nご確認の上再度お試しください。[{0}行目] {1}", rowInExcel, userList[1]));
+                System.Windows.Forms.MessageBox.Show(string.Format("社員番号が入力されていません。\nご確認の上再度お試しください。[{0}行目] {1}", rowInExcel, userList[(int)Const.UserInfoIndex.EmployeeNo]));
                 return false;
             }
-            if (!Regex.IsMatch(userList[1], @"^[!-~]*$"))
+            if (!Regex.IsMatch(userList[(int)Const.UserInfoIndex.EmployeeNo], @"^[!-~]*$"))
             {
-                System.Windows.Forms.MessageBox.Show(string.Format("社員番号が半角英数字ではありません。\nご確認の上再度お試しください。[{0}行目] {1}", rowInExcel, userList[1]));
+                System.Windows.Forms.MessageBox.Show(string.Format("社員番号が半角英数字ではありません。\nご確認の上再度お試しください。[{0}行目] {1}", rowInExcel, userList[(int)Const.UserInfoIndex.EmployeeNo]));
                 return false;
             }
-            if (userList[1].Length > EMPLOYEE_NO_MAX_LENGTH)
+            if (userList[(int)Const.UserInfoIndex.EmployeeNo].Length > EMPLOYEE_NO_MAX_LENGTH)
             {
-                System.Windows.Forms.MessageBox.Show(string.Format("社員番号が16桁以内で入力されていません。\nご確認の上再度お試しください。[{0}行目] {1}", rowInExcel, userList[1]));
+                System.Windows.Forms.MessageBox.Show(string.Format("社員番号が16桁以内で入力されていません。\nご確認の上再度お試しください。[{0}行目] {1}", rowInExcel, userList[(int)Const.UserInfoIndex.EmployeeNo]));
                 return false;
             }
             for (int i = 0; i < 10; i += 1)
             {
-                if (!Regex.IsMatch(userList[2 + i], "^[0-9A-F]*$"))
+                if (!Regex.IsMatch(userList[(int)Const.UserInfoIndex.IDm1 + i], "^[0-9A-F]*$"))
                 {
-                    System.Windows.Forms.MessageBox.Show(string.Format("IDm{0}が正しくありません。半角大文字のアルファベットと数値のみ入力が可能です。\nご確認の上再度お試しください。[{1}行目] {2}", i + 1, rowInExcel, userList[2 + i]));
+                    System.Windows.Forms.MessageBox.Show(string.Format("IDm{0}が正しくありません。半角大文字のアルファベットと数値のみ入力が可能です。\nご確認の上再度お試しください。[{1}行目] {2}", i + 1, rowInExcel, userList[(int)Const.UserInfoIndex.IDm1 + i]));
                     return false;
                 }
-                if (userList[2 + i].Length >= 17)
+                if (userList[(int)Const.UserInfoIndex.IDm1 + i].Length >= 17)
                 {
-                    System.Windows.Forms.MessageBox.Show(string.Format("IDmは最大16文字の16進数で入力してください。\n16進数の表記は半角大文字のアルファベットと数値のみ入力が可能です。[{0}行目] {1}", rowInExcel, userList[2 + i]));
+                    System.Windows.Forms.MessageBox.Show(string.Format("IDmは最大16文字の16進数で入力してください。\n16進数の表記は半角大文字のアルファベットと数値のみ入力が可能です。[{0}行目] {1}", rowInExcel, userList[(int)Const.UserInfoIndex.IDm1 + i]));
                     return false;
                 }
             }
-            if ((!string.IsNullOrEmpty(userList[14]) && string.IsNullOrEmpty(userList[13])) || (string.IsNullOrEmpty(userList[14]) && !string.IsNullOrEmpty(userList[13])))
+            if ((!string.IsNullOrEmpty(userList[(int)Const.UserInfoIndex.BoxesAddress]) && string.IsNullOrEmpty(userList[(int)Const.UserInfoIndex.UseBoxId])) || (string.IsNullOrEmpty(userList[(int)Const.UserInfoIndex.BoxesAddress]) && !string.IsNullOrEmpty(userList[(int)Const.UserInfoIndex.UseBoxId])))
             {
-                System.Windows.Forms.MessageBox.Show(string.Format("ボックス群アドレス、ボックス番号のどちらかが未入力です。ボックス割り当てる場合はどちらも入力してください。\nご確認の上再度お試しください。[{0}行目] ボックス群アドレス:{1}、ボックス番号:{2}", rowInExcel, userList[14], userList[13]));
+                System.Windows.Forms.MessageBox.Show(string.Format("ボックス群アドレス、ボックス番号のどちらかが未入力です。ボックス割り当てる場合はどちらも入力してください。\nご確認の上再度お試しください。[{0}行目] ボックス群アドレス:{1}、ボックス番号:{2}", rowInExcel, userList[(int)Const.UserInfoIndex.BoxesAddress], userList[(int)Const.UserInfoIndex.UseBoxId]));
                 return false;
             }
             int locationId = -1;
-            if (!string.IsNullOrEmpty(userList[14]) && !string.IsNullOrEmpty(userList[13]))
+            if (!string.IsNullOrEmpty(userList[(int)Const.UserInfoIndex.BoxesAddress]) && !string.IsNullOrEmpty(userList[(int)Const.UserInfoIndex.UseBoxId]))
             {
-                if (!validateInputboxesAddress(userList[14]))
+                if (!validateInputboxesAddress(userList[(int)Const.UserInfoIndex.BoxesAddress]))
                 {
-                    System.Windows.Forms.MessageBox.Show(string.Format("ボックス群アドレスが正しくありません。0～199までの半角数値を入力してください。\nご確認の上再度お試しください。[{0}行目] {1}", rowInExcel, userList[14]));
+                    System.Windows.Forms.MessageBox.Show(string.Format("ボックス群アドレスが正しくありません。0～199までの半角数値を入力してください。\nご確認の上再度お試しください。[{0}行目] {1}", rowInExcel, userList[(int)Const.UserInfoIndex.BoxesAddress]));
                     return false;
                 }
-                var locationDt = locationService.searchLocationByBoxesAddress(userList[14]);
+                var locationDt = locationService.searchLocationByBoxesAddress(userList[(int)Const.UserInfoIndex.BoxesAddress]);
                 if (locationDt.Rows.Count <= 0)
                 {
-                    System.Windows.Forms.MessageBox.Show(string.Format("存在しないボックス群アドレスが入力されています。\nご確認の上再度お試しください。[{0}行目] {1}", rowInExcel, userList[14]));
+                    System.Windows.Forms.MessageBox.Show(string.Format("存在しないボックス群アドレスが入力されています。\nご確認の上再度お試しください。[{0}行目] {1}", rowInExcel, userList[(int)Const.UserInfoIndex.BoxesAddress]));
                     return false;
                 }
-                if (!Regex.IsMatch(userList[13], @"^[0-9]+$"))
+                if (!Regex.IsMatch(userList[(int)Const.UserInfoIndex.UseBoxId], @"^[0-9]+$"))
                 {
-                    System.Windows.Forms.MessageBox.Show(string.Format("ボックス番号が数値ではありません。\nご確認の上再度お試しください。[{0}行目] {1}", rowInExcel, userList[13]));
+                    System.Windows.Forms.MessageBox.Show(string.Format("ボックス番号が数値ではありません。\nご確認の上再度お試しください。[{0}行目] {1}", rowInExcel, userList[(int)Const.UserInfoIndex.UseBoxId]));
                     return false;
                 }
-                int height = int.Parse(userList[13].Substring(0, 1));
+                int height = int.Parse(userList[(int)Const.UserInfoIndex.UseBoxId].Substring(0, 1));
                 int width;
-                if (!int.TryParse(userList[13].Substring(1), out width) || !validateInputLocationNumber(height, width))
+                if (!int.TryParse(userList[(int)Const.UserInfoIndex.UseBoxId].Substring(1), out width) || !validateInputLocationNumber(height, width))
                 {
-                    System.Windows.Forms.MessageBox.Show(string.Format("ボックス番号が正しくありません。1桁目は縦位置（1～8）、2～3桁目は横位置(1～24)を表します。\nご確認の上再度お試しください。[{0}行目] {1}", rowInExcel, userList[13]));
+                    System.Windows.Forms.MessageBox.Show(string.Format("ボックス番号が正しくありません。1桁目は縦位置（1～8）、2～3桁目は横位置(1～24)を表します。\nご確認の上再度お試しください。[{0}行目] {1}", rowInExcel, userList[(int)Const.UserInfoIndex.UseBoxId]));
                     return false;
                 }
                 locationId = int.Parse(locationDt.Rows[0].ItemArray[0].ToString());
@@ -346,34 +346,34 @@ namespace PrivateBoxManagementSystem.Validation
                 int maxWidth = int.Parse(locationDt.Rows[0].ItemArray[3].ToString());
                 if (maxHeight < height || maxWidth < width)
                 {
-                    System.Windows.Forms.MessageBox.Show(string.Format("ボックス番号が存在しない位置を示しています。{0}:{1}のボックス個数（縦）は{2}、ボックス個数（横）は{3}です。\nご確認の上再度お試しください。[{4}行目] {5}", userList[14], locationDt.Rows[0].ItemArray[1].ToString(), maxHeight, maxWidth, rowInExcel, userList[14]));
+                    System.Windows.Forms.MessageBox.Show(string.Format("ボックス番号が存在しない位置を示しています。{0}:{1}のボックス個数（縦）は{2}、ボックス個数（横）は{3}です。\nご確認の上再度お試しください。[{4}行目] {5}", userList[(int)Const.UserInfoIndex.BoxesAddress], locationDt.Rows[0].ItemArray[1].ToString(), maxHeight, maxWidth, rowInExcel, userList[(int)Const.UserInfoIndex.BoxesAddress]));
                     return false;
                 }
-                var searchMapping = mappingService.searchMappingByUseBoxIdAndLocationId(int.Parse(userList[13]), locationId);
+                var searchMapping = mappingService.searchMappingByUseBoxIdAndLocationId(int.Parse(userList[(int)Const.UserInfoIndex.UseBoxId]), locationId);
                 if (searchMapping.Rows.Count >= 1)
                 {
-                    if (!searchMapping.Rows[0].ItemArray[6].ToString().Equals(userList[1]))
+                    if (!searchMapping.Rows[0].ItemArray[6].ToString().Equals(userList[(int)Const.UserInfoIndex.EmployeeNo]))
                     {
-                        System.Windows.Forms.MessageBox.Show(string.Format("このボックスには既にユーザーが割り当てられています。\nご確認の上再度お試しください。[{0}行目] {1}", rowInExcel, userList[13]));
+                        System.Windows.Forms.MessageBox.Show(string.Format("このボックスには既にユーザーが割り当てられています。\nご確認の上再度お試しください。[{0}行目] {1}", rowInExcel, userList[(int)Const.UserInfoIndex.UseBoxId]));
                         return false;
                     }
                 }
             }
-            if (userService.searchUserByEmployeeNo(userList[1], userList[14]).Rows.Count <= 0)
+            if (userService.searchUserByEmployeeNo(userList[(int)Const.UserInfoIndex.EmployeeNo], userList[(int)Const.UserInfoIndex.BoxesAddress]).Rows.Count <= 0)
             {
-                if (string.IsNullOrEmpty(userList[14]))
+                if (string.IsNullOrEmpty(userList[(int)Const.UserInfoIndex.BoxesAddress]))
                 {
-                    if (mappingService.searchAllocation(userList[1], true).Rows.Count >= 1)
+                    if (mappingService.searchAllocation(userList[(int)Const.UserInfoIndex.EmployeeNo], true).Rows.Count >= 1)
                     {
-                        System.Windows.Forms.MessageBox.Show(string.Format("この社員番号は重複しています。DB内に割り当て済みのデータが存在する為、未割り当てのデータをインポートできません。\nご確認の上再度お試しください。[{0}行目] {1}", rowInExcel, userList[1]));
+                        System.Windows.Forms.MessageBox.Show(string.Format("この社員番号は重複しています。DB内に割り当て済みのデータが存在する為、未割り当てのデータをインポートできません。\nご確認の上再度お試しください。[{0}行目] {1}", rowInExcel, userList[(int)Const.UserInfoIndex.EmployeeNo]));
                         return false;
                     }
                 }
                 else
                 {
-                    if (mappingService.searchAllocation(userList[1], false).Rows.Count >= 1)
+                    if (mappingService.searchAllocation(userList[(int)Const.UserInfoIndex.EmployeeNo], false).Rows.Count >= 1)
                     {
-                        System.Windows.Forms.MessageBox.Show(string.Format("この社員番号は重複しています。DB内に未割り当てのデータが存在する為、割り当て済みのデータをインポートできません\nご確認の上再度お試しください。[{0}行目] {1}", rowInExcel, userList[1]));
+                        System.Windows.Forms.MessageBox.Show(string.Format("この社員番号は重複しています。DB内に未割り当てのデータが存在する為、割り当て済みのデータをインポートできません\nご確認の上再度お試しください。[{0}行目] {1}", rowInExcel, userList[(int)Const.UserInfoIndex.EmployeeNo]));
                         return false;
                     }
                 }
@@ -395,19 +395,19 @@ namespace PrivateBoxManagementSystem.Validation
                 {
                     continue;
                 }
-                if (userListView.Rows[i].Cells[4].Value.ToString() == Const.MasterEmployeeNo)
+                if (userListView.Rows[i].Cells[(int)Const.UserListViewIndex.EmployeeNo].Value.ToString() == Const.MasterEmployeeNo)
                 {
                     continue;
                 }
                 //1行を配列に移す
                 List<string> userData = new List<string>();
-                for (int j = 3; j < 15; j += 1)
+                for (int j = (int)Const.UserListViewIndex.Name; j < (int)Const.UserListViewIndex.MaxCount; j += 1)
                 {
                     userData.Add(userListView.Rows[i].Cells[j].Value.ToString());
                 }
                 //IDが1個も入力されていない行はエラー
                 int index = 0;
-                for (int j = 2; j < 12; j += 1)
+                for (int j = (int)Const.UserInfoIndex.IDm1; j <= (int)Const.UserInfoIndex.IDm10; j += 1)
                 {
                     if (!userData[j].Equals(""))
                     {
@@ -416,7 +416,7 @@ namespace PrivateBoxManagementSystem.Validation
                 }
                 if (index < 1)
                 {
-                    userListView.Rows[i].Cells[5].Style.BackColor = System.Drawing.Color.FromArgb(255, 226, 243);
+                    userListView.Rows[i].Cells[(int)Const.UserListViewIndex.IDm1].Style.BackColor = System.Drawing.Color.FromArgb(255, 226, 243);
                     return false;
                 }
             }
@@ -437,16 +437,16 @@ namespace PrivateBoxManagementSystem.Validation
             {
                 List<string> validate = new List<string>();
                 List<string> addUserList = new List<string>();
-                for (int j = 3; j < 15; j += 1)
+                for (int j = (int)Const.UserListViewIndex.Name; j < (int)Const.UserListViewIndex.MaxCount; j += 1)
                 {
                     var inputData = deleteInvalidChars(userListView.Rows[i].Cells[j].Value.ToString());
                     userListView.Rows[i].Cells[j].Value = inputData;
                     addUserList.Add(inputData);
                 }
                 validate = validateUserData(i, addUserList.ToArray(), userListView);
-                if (userListView.Rows.Cast<DataGridViewRow>().Count(row => !row.IsNewRow && userListView.Rows[i].Cells[4].Value.ToString().Equals(row.Cells[4].Value?.ToString())) > 1)
+                if (userListView.Rows.Cast<DataGridViewRow>().Count(row => !row.IsNewRow && userListView.Rows[i].Cells[(int)Const.UserListViewIndex.EmployeeNo].Value.ToString().Equals(row.Cells[(int)Const.UserListViewIndex.EmployeeNo].Value?.ToString())) > 1)
                 {
-                    userListView.Rows[i].Cells[4].Style.BackColor = System.Drawing.Color.FromArgb(255, 226, 243);
+                    userListView.Rows[i].Cells[(int)Const.UserListViewIndex.EmployeeNo].Style.BackColor = System.Drawing.Color.FromArgb(255, 226, 243);
                     validate.Add("社員番号に重複があります。");
                 }
                 if (validate.Count > 0)

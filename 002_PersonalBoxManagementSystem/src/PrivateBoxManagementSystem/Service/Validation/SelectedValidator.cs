@@ -1,3 +1,5 @@
+using AlnoNex.Ari;
+using PrivateBoxManagementSystem.Service;
 using System.Windows.Forms;
 
 namespace PrivateBoxManagementSystem
@@ -53,7 +55,7 @@ namespace PrivateBoxManagementSystem
             {//IDを変更できるのは編集時のみ
                 return false;
             }
-            if (userList.CurrentRow.Cells[1].Value.ToString() == "")
+            if (userList.CurrentRow.Cells[(int)Const.UserListViewIndex.UserId].Value.ToString() == "")
             {//ユーザーIDが空になっているか
                 return false;
             }
@@ -79,7 +81,7 @@ namespace PrivateBoxManagementSystem
         public bool validateIdmReadResult(long result, DataGridView userList)
         {
             //遷移先の変数の値が1でないなら、リーダーライターと通信できなかったというエラーメッセージを出して終了
-            if (result != 1)
+            if (result != (long)AriReturn.POLLING_FIND)
             {
                 MessageBox.Show("IDmの読み込みに失敗しました。再度読み取りをお試しください。");
                 return false;
@@ -102,7 +104,7 @@ namespace PrivateBoxManagementSystem
             for (int i = 0; i < userList.RowCount; i++)
             {
                 //一列づつ内容を確認し、チェックが入っているか確認する
-                if (System.Convert.ToBoolean(userList.Rows[i].Cells[0].EditedFormattedValue))
+                if (System.Convert.ToBoolean(userList.Rows[i].Cells[(int)Const.UserListViewIndex.CheckBox].EditedFormattedValue))
                 {
                     return true;
                 }
@@ -114,7 +116,7 @@ namespace PrivateBoxManagementSystem
         {
             for (int i = 0; i < userList.RowCount; i++)
             {
-                if (System.Convert.ToBoolean(userList.Rows[i].Cells[0].EditedFormattedValue) && System.Convert.ToBoolean(userList.Rows[i].Cells[4].Value.ToString() == "00000"))
+                if (System.Convert.ToBoolean(userList.Rows[i].Cells[(int)Const.UserListViewIndex.CheckBox].EditedFormattedValue) && userList.Rows[i].Cells[(int)Const.UserListViewIndex.EmployeeNo].Value.ToString() == Const.MasterEmployeeNo)
                 {
                     MessageBox.Show("社員番号：00000のユーザーが選択されています。\nこのユーザーは削除できません。");
                     return false;
