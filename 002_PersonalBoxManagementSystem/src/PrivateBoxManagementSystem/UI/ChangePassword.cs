@@ -25,7 +25,7 @@ namespace PrivateBoxManagementSystem.UI
         private int hashSize = 32;
         private int iteration = 10000;
 
-        #region "デザイナーから更新可能限界値"
+        #region "画面の処理"
         /// <summary>
         /// 「戻る」ボタン押下時
         /// </summary>

@@ -65,10 +65,10 @@ namespace PrivateBoxManagementSystem.UI
         /// 並び順の並び順の表示
         /// </summary>
         /// <param name="text">変換対象文字列</param>
-        /// <param name="serchIndex">検索位置</param>
+        /// <param name="searchIndex">検索位置</param>
         /// <param name="retIndex">返却位置</param>
         /// <returns></returns>
-        private string ConvList(string text, sortItemIndex serchIndex, sortItemIndex retIndex)
+        private string ConvList(string text, sortItemIndex searchIndex, sortItemIndex retIndex)
         {
             if (String.IsNullOrEmpty(text))
             {
@@ -79,7 +79,7 @@ namespace PrivateBoxManagementSystem.UI
             string ret = "";
             foreach (string item in selItems)
             {
-                string[] row = GetItem(item, serchIndex);
+                string[] row = GetItem(item, searchIndex);
                 if (ret.Length > 0)
                 {
                     ret += ",";
