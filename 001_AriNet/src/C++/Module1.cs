@@ -698,8 +698,8 @@ internal partial class Module1
 		}
 		else
 		{
-			uint num = uint.MaxValue - tickCount;
-			result = num + (uint)control->ClockCounter + 1;
+			uint num = uint.MaxValue - (uint)control->ClockCounter;
+			result = num + tickCount + 1;
 		}
 		return result;
 	}
@@ -1043,7 +1043,11 @@ internal partial class Module1
 		uint result;
 		if (port->m_nRcvSize == 2)
 		{
-			GetOverlappedResult(port->m_hCom, &port->m_osRead, &port->m_dwReceived, 1);
+			if (GetOverlappedResult(port->m_hCom, &port->m_osRead, &port->m_dwReceived, 1) != 1)
+			{
+				port->m_dwLastError = GetLastError();
+				port->m_dwReceived = 0u;
+			}
 			port->m_nRcvSize = 1;
 			result = port->m_dwReceived;
 		}
