@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Text;
 using System.Windows.Forms;
 using Xunit;
 
@@ -53,6 +55,20 @@ namespace PrivateBoxManagementSystem.Tests
         protected static void Click(Control parent, string name)
         {
             Find<Button>(parent, name).PerformClick();
+        }
+
+        [DllImport("libc")]
+        private static extern int readlink(string path, byte[] buffer, int size);
+
+        /// <summary>privatebox.db を開いたままのファイル記述子の数（Linux の /proc/self/fd から数える）</summary>
+        protected static int OpenDatabaseHandles()
+        {
+            byte[] buffer = new byte[4096];
+            return Enumerable.Range(0, 4096).Count(fd =>
+            {
+                int length = readlink("/proc/self/fd/" + fd, buffer, buffer.Length);
+                return length > 0 && Encoding.UTF8.GetString(buffer, 0, length).EndsWith("privatebox.db");
+            });
         }
 
         public virtual void Dispose()

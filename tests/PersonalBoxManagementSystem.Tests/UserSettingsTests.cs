@@ -123,6 +123,8 @@ namespace PrivateBoxManagementSystem.Tests
             Assert.Empty(mappingService.searchMapping().Rows);
             Assert.Empty(userService.searchUserById(yamada).Rows);
             Assert.Single(userService.searchUserById(master).Rows);
+            // 削除・検索の後にデータベースファイルを開いたままにしない
+            Assert.Equal(0, OpenDatabaseHandles());
         }
 
         [Fact]

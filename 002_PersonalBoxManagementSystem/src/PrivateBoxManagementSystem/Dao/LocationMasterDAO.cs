@@ -60,7 +60,7 @@ namespace PrivateBoxManagementSystem
                 con.CreateCommand();
 
                 DataTable locationList = new DataTable();
-                SQLiteDataAdapter adapter = new SQLiteDataAdapter("SELECT * FROM location_master", con);
+                using SQLiteDataAdapter adapter = new SQLiteDataAdapter("SELECT * FROM location_master", con);
                 adapter.Fill(locationList);
 
                 con.Close();
@@ -83,7 +83,7 @@ namespace PrivateBoxManagementSystem
             {
                 con.Open();
 
-                SQLiteCommand command = con.CreateCommand();
+                using SQLiteCommand command = con.CreateCommand();
 
                 DataTable location = new DataTable();
 
@@ -91,7 +91,7 @@ namespace PrivateBoxManagementSystem
                 command.Parameters.Add("location_id", System.Data.DbType.Int64);
                 command.Parameters["location_id"].Value = locationId;
 
-                SQLiteDataAdapter adapter = new SQLiteDataAdapter(command);
+                using SQLiteDataAdapter adapter = new SQLiteDataAdapter(command);
                 adapter.Fill(location);
 
                 con.Close();
@@ -137,7 +137,7 @@ namespace PrivateBoxManagementSystem
                     command.Parameters.Add("boxes_address", System.Data.DbType.String);
                     command.Parameters["boxes_address"].Value = boxesAddress;
 
-                    SQLiteDataAdapter adapter = new SQLiteDataAdapter(command);
+                    using SQLiteDataAdapter adapter = new SQLiteDataAdapter(command);
                     adapter.Fill(location);
                     return location;
                 }
@@ -157,7 +157,7 @@ namespace PrivateBoxManagementSystem
             {
                 con.Open();
 
-                SQLiteCommand command = con.CreateCommand();
+                using SQLiteCommand command = con.CreateCommand();
 
                 DataTable location = new DataTable();
 
@@ -165,7 +165,7 @@ namespace PrivateBoxManagementSystem
                 command.Parameters.Add("location_name", System.Data.DbType.String);
                 command.Parameters["location_name"].Value = locationName;
 
-                SQLiteDataAdapter adapter = new SQLiteDataAdapter(command);
+                using SQLiteDataAdapter adapter = new SQLiteDataAdapter(command);
                 adapter.Fill(location);
 
                 con.Close();
@@ -190,7 +190,7 @@ namespace PrivateBoxManagementSystem
             {
                 con.Open();
 
-                SQLiteCommand command = con.CreateCommand();
+                using SQLiteCommand command = con.CreateCommand();
 
                 DataTable location = new DataTable();
 
@@ -200,7 +200,7 @@ namespace PrivateBoxManagementSystem
                 command.Parameters["location_id"].Value = locationId;
                 command.Parameters["boxes_address"].Value = boxesAddress;
 
-                SQLiteDataAdapter adapter = new SQLiteDataAdapter(command);
+                using SQLiteDataAdapter adapter = new SQLiteDataAdapter(command);
                 adapter.Fill(location);
 
                 con.Close();
@@ -226,7 +226,7 @@ namespace PrivateBoxManagementSystem
 
                 try
                 {
-                    SQLiteCommand command = con.CreateCommand();
+                    using SQLiteCommand command = con.CreateCommand();
                     command.CommandText = "INSERT INTO location_master (location_name, box_height, box_width, boxes_address) VALUES (@location_name, @box_height, @box_width, @boxes_address)";
                     command.Parameters.Add("location_name", System.Data.DbType.String);
                     command.Parameters.Add("box_height", System.Data.DbType.Int64);
@@ -260,7 +260,7 @@ namespace PrivateBoxManagementSystem
 
                 try
                 {
-                    SQLiteCommand command = con.CreateCommand();
+                    using SQLiteCommand command = con.CreateCommand();
                     command.CommandText = @"UPDATE
                             location_master
                          SET
@@ -305,7 +305,7 @@ namespace PrivateBoxManagementSystem
 
                 try
                 {
-                    SQLiteCommand command = con.CreateCommand();
+                    using SQLiteCommand command = con.CreateCommand();
                     command.CommandText = "DELETE FROM location_master WHERE location_id = @location_id";
                     command.Parameters.Add("location_id", System.Data.DbType.Int64);
                     command.Parameters["location_id"].Value = locationId;

@@ -49,7 +49,7 @@ namespace PrivateBoxManagementSystem
                 {
                     try
                     {
-                        SQLiteCommand cmd = conn.CreateCommand();
+                        using SQLiteCommand cmd = conn.CreateCommand();
                         cmd.CommandText = $@"INSERT INTO {CommonConst.MANAGEMENT_USER_TABLE_NAME} ({CommonConst.LOGIN_ID}, {CommonConst.HASH}, {CommonConst.SALT}) VALUES (@login_id, @hash, @salt)";
                         cmd.Parameters.Add($"{CommonConst.LOGIN_ID}", DbType.String);
                         cmd.Parameters.Add($"{CommonConst.HASH}", DbType.String);
@@ -80,7 +80,7 @@ namespace PrivateBoxManagementSystem
                     var selectTable = new DataTable();
                     string selectQuery = $"SELECT * FROM {CommonConst.MANAGEMENT_USER_TABLE_NAME}";
 
-                    SQLiteDataAdapter adapter = new SQLiteDataAdapter(selectQuery, conn);
+                    using SQLiteDataAdapter adapter = new SQLiteDataAdapter(selectQuery, conn);
                     adapter.Fill(selectTable);
 
                     return selectTable;
@@ -102,7 +102,7 @@ namespace PrivateBoxManagementSystem
                 {
                     try
                     {
-                        SQLiteCommand cmd = conn.CreateCommand();
+                        using SQLiteCommand cmd = conn.CreateCommand();
                         cmd.CommandText = $@"UPDATE {CommonConst.MANAGEMENT_USER_TABLE_NAME} SET {CommonConst.HASH} = @hash, {CommonConst.SALT} = @salt WHERE {CommonConst.MANAGEMENT_USER_ID} = @management_user_id";
                         cmd.Parameters.Add($"{CommonConst.MANAGEMENT_USER_ID}", DbType.Int32);
                         cmd.Parameters.Add($"{CommonConst.HASH}", DbType.String);
@@ -132,13 +132,13 @@ namespace PrivateBoxManagementSystem
             {
                 try 
                 {
-                    SQLiteCommand cmd = conn.CreateCommand();
+                    using SQLiteCommand cmd = conn.CreateCommand();
                     DataTable selectTable = new DataTable();
                     cmd.CommandText = $"SELECT * FROM {CommonConst.MANAGEMENT_USER_TABLE_NAME} WHERE {CommonConst.MANAGEMENT_USER_ID} = @management_user_id";
                     cmd.Parameters.Add($"{CommonConst.MANAGEMENT_USER_ID}", DbType.Int64);
                     cmd.Parameters[$"{CommonConst.MANAGEMENT_USER_ID}"].Value = managementUserId;
 
-                    SQLiteDataAdapter adapter = new SQLiteDataAdapter(cmd);
+                    using SQLiteDataAdapter adapter = new SQLiteDataAdapter(cmd);
                     adapter.Fill(selectTable);
 
                     return selectTable;
@@ -158,12 +158,12 @@ namespace PrivateBoxManagementSystem
             using (SQLiteConnection conn = new SQLiteConnection(CommonConst.CONNECT_STRING))
             {
                 try {
-                    SQLiteCommand cmd = conn.CreateCommand();
+                    using SQLiteCommand cmd = conn.CreateCommand();
                     DataTable selectTable = new DataTable();
                     cmd.CommandText = $"SELECT * FROM {CommonConst.MANAGEMENT_USER_TABLE_NAME} WHERE {CommonConst.LOGIN_ID} = @login_id";
                     cmd.Parameters.Add($"{CommonConst.LOGIN_ID}", DbType.String);
                     cmd.Parameters[$"{CommonConst.LOGIN_ID}"].Value = loginId;
-                    SQLiteDataAdapter adapter = new SQLiteDataAdapter(cmd);
+                    using SQLiteDataAdapter adapter = new SQLiteDataAdapter(cmd);
                     adapter.Fill(selectTable);
 
                     return selectTable;

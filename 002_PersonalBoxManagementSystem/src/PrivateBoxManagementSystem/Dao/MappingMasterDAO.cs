@@ -57,7 +57,7 @@ namespace PrivateBoxManagementSystem
             {
                 try {
 
-                    var cmd = conn.CreateCommand();
+                    using var cmd = conn.CreateCommand();
                     var selectTable = new DataTable();
                     StringBuilder sb = new StringBuilder();
                     sb.Append($"SELECT * FROM {CommonConst.MAPPING_TABLE_NAME}");
@@ -69,7 +69,7 @@ namespace PrivateBoxManagementSystem
                     cmd.Parameters.Add("location_id", DbType.Int64);
                     cmd.Parameters["location_id"].Value = locationId;
 
-                    SQLiteDataAdapter adapter = new SQLiteDataAdapter(cmd);
+                    using SQLiteDataAdapter adapter = new SQLiteDataAdapter(cmd);
                     adapter.Fill(selectTable);
 
                     return selectTable;
@@ -132,7 +132,7 @@ namespace PrivateBoxManagementSystem
                     cmd.Parameters["user_id"].Value = userId;
                     cmd.Parameters["location_id"].Value = locationId;
 
-                    SQLiteDataAdapter adapter = new SQLiteDataAdapter(cmd);
+                    using SQLiteDataAdapter adapter = new SQLiteDataAdapter(cmd);
                     adapter.Fill(selectTable);
 
                     return selectTable;
@@ -154,7 +154,7 @@ namespace PrivateBoxManagementSystem
             {
                 try
                 {
-                    var cmd = conn.CreateCommand();
+                    using var cmd = conn.CreateCommand();
                     var selectTable = new DataTable();
                     cmd.CommandText = $@"
                         SELECT
@@ -175,7 +175,7 @@ namespace PrivateBoxManagementSystem
                     cmd.Parameters.Add($"{CommonConst.USE_BOX_ID}", DbType.String);
                     cmd.Parameters[$"{CommonConst.USE_BOX_ID}"].Value = useBoxId;
 
-                    SQLiteDataAdapter adapter = new SQLiteDataAdapter(cmd);
+                    using SQLiteDataAdapter adapter = new SQLiteDataAdapter(cmd);
                     adapter.Fill(selectTable);
 
                     return selectTable;
@@ -198,7 +198,7 @@ namespace PrivateBoxManagementSystem
             {
                 try
                 {
-                    var cmd = conn.CreateCommand();
+                    using var cmd = conn.CreateCommand();
                     var selectTable = new DataTable();
                     cmd.CommandText = $@"
                         SELECT 
@@ -222,7 +222,7 @@ namespace PrivateBoxManagementSystem
                     cmd.Parameters[$"{CommonConst.USE_BOX_ID}"].Value = useBoxId;
                     cmd.Parameters[$"{CommonConst.LOCATION_ID}"].Value = locationId;
 
-                    SQLiteDataAdapter adapter = new SQLiteDataAdapter(cmd);
+                    using SQLiteDataAdapter adapter = new SQLiteDataAdapter(cmd);
                     adapter.Fill(selectTable);
 
                     return selectTable;
@@ -268,7 +268,7 @@ namespace PrivateBoxManagementSystem
         {
             try
             {
-                SQLiteCommand cmd = con.CreateCommand();
+                using SQLiteCommand cmd = con.CreateCommand();
                 cmd.CommandText = $"INSERT INTO {CommonConst.MAPPING_TABLE_NAME} ({CommonConst.USER_ID}, {CommonConst.USE_BOX_ID}, {CommonConst.LOCATION_ID}, {CommonConst.HORIZONTAL_POSITION}, {CommonConst.VERTICAL_POSITION}) VALUES (@user_id, @use_box_id, @location_id, @horizontal_position, @vertical_position)";
                 cmd.Parameters.Add($"{CommonConst.USER_ID}", DbType.String);
                 cmd.Parameters.Add($"{CommonConst.USE_BOX_ID}", DbType.Int64);
@@ -356,7 +356,7 @@ namespace PrivateBoxManagementSystem
                 {
                     try
                     {
-                        DbCommand cmd = conn.CreateCommand();
+                        using DbCommand cmd = conn.CreateCommand();
                         StringBuilder sb = new StringBuilder();
                         sb.Append($"DELETE FROM ");
                         sb.Append($"    {CommonConst.MAPPING_TABLE_NAME} AS mm ");
@@ -399,7 +399,7 @@ namespace PrivateBoxManagementSystem
                 {
                     try
                     {
-                        SQLiteCommand cmd = conn.CreateCommand();
+                        using SQLiteCommand cmd = conn.CreateCommand();
                         cmd.CommandText = $@"DELETE FROM {CommonConst.MAPPING_TABLE_NAME} WHERE {CommonConst.USER_ID} = @user_id";
                         cmd.Parameters.Add($"{CommonConst.USER_ID}", DbType.Int64);
                         cmd.Parameters[$"{CommonConst.USER_ID}"].Value = userId;
@@ -445,7 +445,7 @@ namespace PrivateBoxManagementSystem
             using (SQLiteConnection conn = new SQLiteConnection(CommonConst.CONNECT_STRING))
             {
                 try {
-                    var cmd = conn.CreateCommand();
+                    using var cmd = conn.CreateCommand();
                     var selectTable = new DataTable();
                     cmd.CommandText = $@"
                         SELECT 
@@ -469,7 +469,7 @@ namespace PrivateBoxManagementSystem
                     cmd.Parameters[$"{CommonConst.HORIZONTAL_POSITION}"].Value = horizontalPosition;
                     cmd.Parameters[$"{CommonConst.VERTICAL_POSITION}"].Value = verticalPosition;
 
-                    SQLiteDataAdapter adapter = new SQLiteDataAdapter(cmd);
+                    using SQLiteDataAdapter adapter = new SQLiteDataAdapter(cmd);
                     adapter.Fill(selectTable);
 
                     return selectTable;
@@ -490,7 +490,7 @@ namespace PrivateBoxManagementSystem
             {
                 try
                 {
-                    var cmd = conn.CreateCommand();
+                    using var cmd = conn.CreateCommand();
                     var selectTable = new DataTable();
                     StringBuilder sb = new StringBuilder();
                     sb.Append($"SELECT ");
@@ -520,7 +520,7 @@ namespace PrivateBoxManagementSystem
                     cmd.Parameters.Add($"{CommonConst.EMPLOYEE_NO}", DbType.String);
                     cmd.Parameters[$"{CommonConst.EMPLOYEE_NO}"].Value = employeeNo;
 
-                    SQLiteDataAdapter adapter = new SQLiteDataAdapter(cmd);
+                    using SQLiteDataAdapter adapter = new SQLiteDataAdapter(cmd);
                     adapter.Fill(selectTable);
 
                     return selectTable;

@@ -66,7 +66,7 @@ namespace PrivateBoxManagementSystem
             {
                 try
                 {
-                    SQLiteCommand cmd = conn.CreateCommand();
+                    using SQLiteCommand cmd = conn.CreateCommand();
                     DataTable dt = new DataTable();
 
                     StringBuilder sql = new StringBuilder();
@@ -101,7 +101,7 @@ namespace PrivateBoxManagementSystem
                          ");
 
                     cmd.CommandText = sql.ToString();
-                    SQLiteDataAdapter adapter = new SQLiteDataAdapter(cmd);
+                    using SQLiteDataAdapter adapter = new SQLiteDataAdapter(cmd);
                     adapter.Fill(dt);
 
                     return dt;
@@ -123,7 +123,7 @@ namespace PrivateBoxManagementSystem
             {
                 try
                 {
-                    SQLiteCommand cmd = conn.CreateCommand();
+                    using SQLiteCommand cmd = conn.CreateCommand();
                     DataTable dt = new DataTable();
                     StringBuilder sql = new StringBuilder();
                     sql.Append("SELECT ");
@@ -199,7 +199,7 @@ namespace PrivateBoxManagementSystem
                         cmd.Parameters.Add("condition", DbType.String);
                         cmd.Parameters["condition"].Value = "%" + condition + "%";
                     }
-                    SQLiteDataAdapter adapter = new SQLiteDataAdapter(cmd);
+                    using SQLiteDataAdapter adapter = new SQLiteDataAdapter(cmd);
                     adapter.Fill(dt);
 
                     return dt;
@@ -221,12 +221,12 @@ namespace PrivateBoxManagementSystem
             {
                 try
                 {
-                    SQLiteCommand command = conn.CreateCommand();
+                    using SQLiteCommand command = conn.CreateCommand();
                     command.CommandText = @"SELECT * FROM user_master WHERE user_id = @user_id";
                     command.Parameters.Add("user_id", DbType.Int64);
                     command.Parameters["user_id"].Value = userId;
 
-                    SQLiteDataAdapter adapter = new SQLiteDataAdapter(command);
+                    using SQLiteDataAdapter adapter = new SQLiteDataAdapter(command);
                     DataTable dt = new DataTable();
                     adapter.Fill(dt);
                     return dt;
@@ -294,7 +294,7 @@ namespace PrivateBoxManagementSystem
                         cmd.Parameters["boxes_address"].Value = boxesAddress;
                     }
 
-                    SQLiteDataAdapter adapter = new SQLiteDataAdapter(cmd);
+                    using SQLiteDataAdapter adapter = new SQLiteDataAdapter(cmd);
                     DataTable dt = new DataTable();
                     adapter.Fill(dt);
                     return dt;
@@ -332,7 +332,7 @@ namespace PrivateBoxManagementSystem
                                                  " Idm8 = @Idm8 ",
                                                  " Idm9 = @Idm9 ",
                                                  " Idm10 = @Idm10 "};
-                        SQLiteCommand cmd = conn.CreateCommand();
+                        using SQLiteCommand cmd = conn.CreateCommand();
                         cmd.CommandText = @"UPDATE " +
                                              " user_master" +
                                              " SET " +
@@ -563,7 +563,7 @@ namespace PrivateBoxManagementSystem
                     conn.Open();
                     using (var tran = conn.BeginTransaction())
                     {
-                        SQLiteCommand cmd = conn.CreateCommand();
+                        using SQLiteCommand cmd = conn.CreateCommand();
                         cmd.CommandText = @"DELETE FROM user_master WHERE user_id = @user_id";
                         cmd.Parameters.Add("user_id", DbType.Int64);
                         cmd.Parameters["user_id"].Value = userId;
@@ -632,7 +632,7 @@ namespace PrivateBoxManagementSystem
                 {
                     DataTable dt = new DataTable();
                     cmd.CommandText = @"SELECT seq FROM sqlite_sequence WHERE name = 'user_master'";
-                    SQLiteDataAdapter sda = new SQLiteDataAdapter(cmd);
+                    using SQLiteDataAdapter sda = new SQLiteDataAdapter(cmd);
                     sda.Fill(dt);
                     return dt;
                 }
@@ -682,7 +682,7 @@ namespace PrivateBoxManagementSystem
                         sql.Append("    u.employee_no ");
 
                         cmd.CommandText = sql.ToString();
-                        SQLiteDataAdapter sda = new SQLiteDataAdapter(cmd);
+                        using SQLiteDataAdapter sda = new SQLiteDataAdapter(cmd);
                         sda.Fill(dt);
                         return dt;
                     }
@@ -748,7 +748,7 @@ namespace PrivateBoxManagementSystem
                         cmd.Parameters.Add("location_id", DbType.String);
                         cmd.Parameters["location_id"].Value = locationId;
                     }
-                    SQLiteDataAdapter adapter = new SQLiteDataAdapter(cmd);
+                    using SQLiteDataAdapter adapter = new SQLiteDataAdapter(cmd);
                     DataTable dt = new DataTable();
                     adapter.Fill(dt);
                     return dt;
