@@ -51,15 +51,13 @@ namespace PrivateBoxManagementSystem.UI
                 List<string> errorMessageList = inputValidator.validateInputPassword(currentPasswordText.Text, newPasswordText.Text, passwordConfirmText.Text);
 
                 // DBから管理ユーザ情報取得
-                if (managementUserMasterService.searchManagementUserById(1).Rows.Count == 0)
+                System.Data.DataTable dt = managementUserMasterService.searchManagementUserById(1);
+                if (dt.Rows.Count == 0)
                 {
                     errorMessageList.Add("管理ユーザーが見つかりませんでした。管理者へお問い合わせください");
                 }
-                System.Data.DataTable dt = managementUserMasterService.searchManagementUserById(1);
-                byte[] salt = (byte[])dt.Rows[0][3];
-
                 // 現在のパスワードと、入力されたパスワードを突き合わせる
-                if (!Convert.ToBase64String(CreatePBKDF2Hash(currentPasswordText.Text, salt, hashSize, iteration)).Equals(dt.Rows[0][2].ToString()))
+                else if (!Convert.ToBase64String(CreatePBKDF2Hash(currentPasswordText.Text, (byte[])dt.Rows[0][3], hashSize, iteration)).Equals(dt.Rows[0][2].ToString()))
                 {
                     errorMessageList.Add("・現在使用しているパスワードが異なります。再度ご確認をお願いします。");
                 }
