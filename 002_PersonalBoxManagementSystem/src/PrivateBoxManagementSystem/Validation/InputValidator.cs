@@ -318,7 +318,7 @@ namespace PrivateBoxManagementSystem.Validation
             int locationId = -1;
             if (!string.IsNullOrEmpty(userList[(int)Const.UserInfoIndex.BoxesAddress]) && !string.IsNullOrEmpty(userList[(int)Const.UserInfoIndex.UseBoxId]))
             {
-                if (!validateInputboxesAddress(userList[(int)Const.UserInfoIndex.BoxesAddress]))
+                if (!validateInputboxesAddress(userList[(int)Const.UserInfoIndex.BoxesAddress]) || !validateInputboxesAddress(int.Parse(userList[(int)Const.UserInfoIndex.BoxesAddress])))
                 {
                     System.Windows.Forms.MessageBox.Show(string.Format("ボックス群アドレスが正しくありません。0～199までの半角数値を入力してください。\nご確認の上再度お試しください。[{0}行目] {1}", rowInExcel, userList[(int)Const.UserInfoIndex.BoxesAddress]));
                     return false;
