@@ -36,7 +36,7 @@ namespace PrivateBoxManagementSystem.Service
             }
             catch (Exception ex)
             {
-                throw new Exception("ExcelService:New(path)\n" + ex.Message, ex.InnerException);
+                throw new Exception("ExcelService:New(path)\n" + ex.Message, ex);
             }
         }
 
@@ -51,7 +51,7 @@ namespace PrivateBoxManagementSystem.Service
             }
             catch (Exception ex)
             {
-                throw new Exception("ExcelService:OpenBook\n" + ex.Message, ex.InnerException);
+                throw new Exception("ExcelService:OpenBook\n" + ex.Message, ex);
             }
         }
 
@@ -63,7 +63,7 @@ namespace PrivateBoxManagementSystem.Service
             }
             catch (Exception ex)
             {
-                throw new Exception("ExcelService:SaveBook\n" + ex.Message, ex.InnerException);
+                throw new Exception("ExcelService:SaveBook\n" + ex.Message, ex);
             }
         }
 
@@ -82,7 +82,7 @@ namespace PrivateBoxManagementSystem.Service
             }
             catch (Exception ex)
             {
-                throw new Exception("ExcelService:CloseBook\n" + ex.Message, ex.InnerException);
+                throw new Exception("ExcelService:CloseBook\n" + ex.Message, ex);
             }
         }
 
@@ -104,7 +104,7 @@ namespace PrivateBoxManagementSystem.Service
             }
             catch (Exception ex)
             {
-                throw new Exception("ExcelService:GetRange\n" + ex.Message, ex.InnerException);
+                throw new Exception("ExcelService:GetRange\n" + ex.Message, ex);
             }
             finally
             {
@@ -125,7 +125,7 @@ namespace PrivateBoxManagementSystem.Service
             }
             catch (Exception ex)
             {
-                throw new Exception("ExcelService:SetRange\n" + ex.Message, ex.InnerException);
+                throw new Exception("ExcelService:SetRange\n" + ex.Message, ex);
             }
             finally
             {
@@ -152,7 +152,7 @@ namespace PrivateBoxManagementSystem.Service
             }
             catch (Exception ex)
             {
-                throw new Exception("ExcelService:GetLastRow\n" + ex.Message, ex.InnerException);
+                throw new Exception("ExcelService:GetLastRow\n" + ex.Message, ex);
             }
             finally
             {
@@ -177,7 +177,7 @@ namespace PrivateBoxManagementSystem.Service
             }
             catch (Exception ex)
             {
-                throw new Exception("ExcelService:GetLastCol\n" + ex.Message, ex.InnerException);
+                throw new Exception("ExcelService:GetLastCol\n" + ex.Message, ex);
             }
             finally
             {
