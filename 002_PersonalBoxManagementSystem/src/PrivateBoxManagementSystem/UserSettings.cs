@@ -329,14 +329,18 @@ namespace PrivateBoxManagementSystem
         private static string findCardReaderPort()
         {
             using (ManagementObjectSearcher searcher = new ManagementObjectSearcher("SELECT Name FROM Win32_PnPEntity"))
+            using (ManagementObjectCollection devices = searcher.Get())
             {
-                foreach (ManagementBaseObject device in searcher.Get())
+                foreach (ManagementBaseObject device in devices)
                 {
-                    string name = (device["Name"] ?? "").ToString();
-                    Match match = Regex.Match(name, @"\((COM\d+)\)");
-                    if (name.StartsWith(Properties.Settings.Default.cardReaderName) && match.Success)
+                    using (device)
                     {
-                        return match.Groups[1].Value;
+                        string name = (device["Name"] ?? "").ToString();
+                        Match match = Regex.Match(name, @"\((COM\d+)\)");
+                        if (name.StartsWith(Properties.Settings.Default.cardReaderName) && match.Success)
+                        {
+                            return match.Groups[1].Value;
+                        }
                     }
                 }
             }
