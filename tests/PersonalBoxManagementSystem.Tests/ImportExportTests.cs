@@ -94,13 +94,15 @@ namespace PrivateBoxManagementSystem.Tests
             Assert.False(Import(WriteFile("address.csv", ShiftJis, header, "001,101,10001,甲,", "009,101,10002,乙,")));
             Assert.False(Import(WriteFile("size.csv", ShiftJis, header, "001,305,10003,丙,")));
             Assert.False(Import(WriteFile("idm.csv", ShiftJis, header, "001,101,10004,丁,", "001,102,10005,戊,", "001,103,10006,己,012345678g")));
-            Assert.Equal(3, Messages.Count);
+            Assert.False(Import(WriteFile("range.csv", ShiftJis, header, "250,101,10007,庚,")));
+            Assert.Equal(4, Messages.Count);
             Assert.StartsWith("存在しないボックス群アドレスが入力されています。", Messages[0]);
             Assert.EndsWith("[3行目] 009", Messages[0]);
             Assert.StartsWith("ボックス番号が存在しない位置を示しています。", Messages[1]);
             Assert.Contains("[2行目]", Messages[1]);
             Assert.StartsWith("IDm1が正しくありません。", Messages[2]);
             Assert.Contains("[4行目]", Messages[2]);
+            Assert.StartsWith("ボックス群アドレスが正しくありません。0～199までの半角数値を入力してください。", Messages[3]);
             Assert.Empty(AllUsers());
 
             Messages.Clear();
@@ -134,6 +136,15 @@ namespace PrivateBoxManagementSystem.Tests
             }
             Assert.True(Import(path));
             Assert.Equal(before, AllUsers());
+        }
+
+        [Fact]
+        public void ExcelFailureKeepsTheOriginalException()
+        {
+            // Mono は COM を起動できないため、Excel の操作は元の例外を内側に持って失敗する
+            Exception ex = Assert.ThrowsAny<Exception>(() => new Service.ExcelService(Path.Combine(WorkDirectory, "名簿.xlsx")));
+            Assert.StartsWith("ExcelService:New(path)", ex.Message);
+            Assert.NotNull(ex.InnerException);
         }
 
         [Fact]

@@ -153,12 +153,30 @@ namespace PrivateBoxManagementSystem.Tests
             Assert.Equal("", main.boxTypeHeight.Text);
             Assert.Equal("", main.boxesAddressLabel.Text);
             Assert.Equal(0, Find<DataGridView>(main, "boxTable").ColumnCount);
+
+            // 他の設置場所と同じ名前への編集は拒否
+            input("001", "1階", "8", "10", "locationRegistrationButton");
+            input("002", "2階", "8", "10", "locationRegistrationButton");
+            locationDataList.CurrentCell = locationDataList.Rows[0].Cells[1];
+            input("001", "2階", "8", "10", "locationEditButton");
+            Assert.Equal("既に同じ名前の設置個所が登録されています。", Messages.Last());
+            Assert.Equal("1階", locationService.searchLocationData().Rows[0]["location_name"]);
             Click(settings, "backToMainMenuButton");
         }
 
         [Fact]
         public void ChangePassword_WrongCurrentPasswordIsRefused_NewPasswordLogsIn()
         {
+            // 管理ユーザーがまだ無い
+            new ManagementUserMasterDAO().CreateTable();
+            ChangePassword noAdmin = ChangePassword.GetInstance();
+            noAdmin.Show();
+            Find<TextBox>(noAdmin, "currentPasswordText").Text = "password!";
+            Find<TextBox>(noAdmin, "newPasswordText").Text = "newpass";
+            Find<TextBox>(noAdmin, "passwordConfirmText").Text = "newpass";
+            Click(noAdmin, "changePasswordButton");
+            Assert.Equal("管理ユーザーが見つかりませんでした。管理者へお問い合わせください", Find<Label>(noAdmin, "errorMessage").Text);
+
             Login login = new Login();
             login.Show();
             LoginTests.LogIn(login, "admin", "password!");
