@@ -172,19 +172,19 @@ namespace PrivateBoxManagementSystem
                     return;
                 }
 
-                //変更後の場所名と同じ名前の場所が他に登録されているか調査
-                if (locationService.searchLocationByLocationName(locationNameText.Text).Select("location_id <> " + int.Parse(locationDataList.CurrentRow.Cells[0].Value.ToString())).Length > 0)
-                {
-                    MessageBox.Show("既に同じ名前の設置個所が登録されています。");
-                    return;
-                }
-
                 //入力された場所に関する情報を変数に格納
                 var location = locationNameText.Text;
                 var boxHeight = int.Parse(boxHeightText.Text);
                 var boxWidth = int.Parse(boxWidthText.Text);
                 var locationId = int.Parse(locationDataList.CurrentRow.Cells[0].Value.ToString());
                 var boxesAddress = boxesAddressText.Text;
+
+                //変更後の場所名と同じ名前の場所が他に登録されているか調査
+                if (locationService.searchLocationByLocationName(location).Select("location_id <> " + locationId).Length > 0)
+                {
+                    MessageBox.Show("既に同じ名前の設置個所が登録されています。");
+                    return;
+                }
 
                 if (mappingService.searchMismatch(locationId, boxWidth, boxHeight).Rows.Count >= 1)
                 {
